@@ -1,0 +1,17 @@
+using IxreTix.Core.Store.Scanners;
+
+namespace IxreTix.Core.Store
+{
+    /// <summary>
+    /// The always-enabled "System"/"Favorites" store, filled by a FavoritesScanner.
+    /// </summary>
+    public class FavoritesStore : QNStore
+    {
+
+        public FavoritesStore()
+            : base("System", "Favorites", true, new FavoritesScanner())
+        {
+            
+        }
+    }
+}
