@@ -1,4 +1,4 @@
-namespace IxreTix
+namespace Shuriken
 {
     using System;
     using System.Collections.Generic;
@@ -7,10 +7,10 @@ namespace IxreTix
     using System.Drawing;
     using System.Windows.Forms;
 
-    using IxreTix.Core.UI;
-    using IxreTix.Utils;
-    using IxreTix.Core.Utils;
-    using IxreTix.Core.Store;
+    using Shuriken.Core.UI;
+    using Shuriken.Utils;
+    using Shuriken.Core.Utils;
+    using Shuriken.Core.Store;
 
     /// <summary>
     /// Invisible form (opacity 0, no border, no taskbar button) that owns the tray icon and the
@@ -65,7 +65,7 @@ namespace IxreTix
             // 
             this.notifyIcon1.ContextMenu = this.contextMenu1;
             this.notifyIcon1.Icon = ((System.Drawing.Icon)(resources.GetObject("notifyIcon1.Icon")));
-            this.notifyIcon1.Text = "IxreTix";
+            this.notifyIcon1.Text = "Shuriken";
             this.notifyIcon1.Visible = true;
             this.notifyIcon1.Click += new System.EventHandler(this.notifyIcon1_Click);
             // 
@@ -208,7 +208,7 @@ namespace IxreTix
             Hotkey.RegisterHotkeyAtStartup();
 
             // Make sure UI is initiated.
-            IxreTix.Core.UI.UIManager uiManager = IxreTix.Core.UI.UIManager.GetDefaultInstance();
+            Shuriken.Core.UI.UIManager uiManager = Shuriken.Core.UI.UIManager.GetDefaultInstance();
         }
 
         private void notifyIcon1_Click(object sender, EventArgs e)
@@ -245,7 +245,7 @@ namespace IxreTix
         {
             if (Deployment.CheckApplicationUpdate())
             {
-                if (MessageBox.Show("New version available. Would you like to update your IxreTix installation?",
+                if (MessageBox.Show("New version available. Would you like to update your Shuriken installation?",
                     "Checking for application update", MessageBoxButtons.YesNo, MessageBoxIcon.Question,
                     MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {

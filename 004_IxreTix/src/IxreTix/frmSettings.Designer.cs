@@ -1,4 +1,4 @@
-namespace IxreTix
+namespace Shuriken
 {
     partial class frmSettings
     {
@@ -41,7 +41,7 @@ namespace IxreTix
             this.cfgGeneralPage = new System.Windows.Forms.TabPage();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.checkAutoStart = new System.Windows.Forms.CheckBox();
-            this.hotkeyEditor1 = new IxreTix.Core.UI.Controls.HotkeyEditor();
+            this.hotkeyEditor1 = new Shuriken.Core.UI.Controls.HotkeyEditor();
             this.lblShortcut = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
@@ -170,7 +170,7 @@ namespace IxreTix
             // 
             // storeRefreshValue
             // 
-            this.storeRefreshValue.DataBindings.Add(new System.Windows.Forms.Binding("Value", global::IxreTix.Core.Properties.Settings.Default, "StoreRefreshInterval", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
+            this.storeRefreshValue.DataBindings.Add(new System.Windows.Forms.Binding("Value", global::Shuriken.Core.Properties.Settings.Default, "StoreRefreshInterval", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged));
             this.storeRefreshValue.Location = new System.Drawing.Point(100, 58);
             this.storeRefreshValue.Name = "storeRefreshValue";
             this.storeRefreshValue.Size = new System.Drawing.Size(75, 20);
@@ -255,7 +255,7 @@ namespace IxreTix
             this.Name = "frmSettings";
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = "IxreTix settings";
+            this.Text = "Shuriken settings";
             this.Load += new System.EventHandler(this.frmSettings_Load);
             this.settingsTab.ResumeLayout(false);
             this.cfgGeneralPage.ResumeLayout(false);
@@ -295,7 +295,7 @@ namespace IxreTix
         private System.Windows.Forms.ColumnHeader columnStoreEnabled;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.Label lblShortcut;
-        private IxreTix.Core.UI.Controls.HotkeyEditor hotkeyEditor1;
+        private Shuriken.Core.UI.Controls.HotkeyEditor hotkeyEditor1;
         private System.Windows.Forms.CheckBox checkAutoStart;
     }
 }

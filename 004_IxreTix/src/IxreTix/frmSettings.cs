@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using IxreTix.Core;
-using IxreTix.Core.Store;
-using IxreTix.Core.Utils;
+using Shuriken.Core;
+using Shuriken.Core.Store;
+using Shuriken.Core.Utils;
 
-namespace IxreTix
+namespace Shuriken
 {
     /// <summary>
     /// Dialog to edit the general preferences and to enable or disable the stores.

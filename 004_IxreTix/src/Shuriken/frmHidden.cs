@@ -205,7 +205,7 @@ namespace Shuriken
         {
             QuitApplication();
         }
-        private void QuitApplication()
+        internal void QuitApplication()
         {
             // Hides the icon first so it does not linger in the tray after the process is killed.
             notifyIcon1.Visible = false;

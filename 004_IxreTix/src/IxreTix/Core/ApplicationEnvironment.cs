@@ -4,9 +4,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Diagnostics;
 
-using IxreTix.Core.Utils;
+using Shuriken.Core.Utils;
 
-namespace IxreTix.Core
+namespace Shuriken.Core
 {
     /// <summary>
     /// Provides static access to the environment in which your application (domain) is running 
@@ -35,8 +35,8 @@ namespace IxreTix.Core
         public static void Initialize()
         {
             //
-            // First we retrieve the base directory (root) of our 'IxreTix 
-            // installation (default - Program Files\IxreTix)
+            // First we retrieve the base directory (root) of our 'Shuriken 
+            // installation (default - Program Files\Shuriken)
             Assembly appMain = Assembly.GetCallingAssembly();
             // The paths and version come from the assembly that called Initialize, not from this
             // one, so Initialize must be called from the main executable.
@@ -85,7 +85,7 @@ namespace IxreTix.Core
         {
             m_LogFilePath = m_LocalApplicationDataDirectory;
             // The log file lives in local AppData and is named after the product. For example, a
-            // ProductName of "IxreTix" gives "<LocalAppData>\IxreTix\IxreTix.log".
+            // ProductName of "Shuriken" gives "<LocalAppData>\Shuriken\Shuriken.log".
             m_LogFilePath = Path.Combine(m_LogFilePath, string.Format("{0}.log", m_ProductName));
         }
 
@@ -131,7 +131,7 @@ namespace IxreTix.Core
         }
 
         /// <summary>
-        /// App Data Directory - IxreTix Program Data folder
+        /// App Data Directory - Shuriken Program Data folder
         /// </summary>
         public static string ApplicationDataDirectory
         {
@@ -155,7 +155,7 @@ namespace IxreTix.Core
         }
 
         /// <summary>
-        /// Path for the IxreTix executable
+        /// Path for the Shuriken executable
         /// </summary>
         public static string ExecutablePath
         {
@@ -182,7 +182,7 @@ namespace IxreTix.Core
         #region Settings
 
         /// <summary>
-        /// Access the IxreTix Settings object
+        /// Access the Shuriken Settings object
         /// </summary>
         internal static Properties.Settings Settings
         {

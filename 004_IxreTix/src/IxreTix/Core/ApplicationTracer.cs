@@ -1,4 +1,4 @@
-namespace IxreTix.Core
+namespace Shuriken.Core
 {
 		/// <summary>
 		/// The constructor ignores logPath and the class keeps no state.

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Deployment.Application;
 
-namespace IxreTix.Core
+namespace Shuriken.Core
 {
     /// <summary>
     /// ClickOnce installs get a startup-folder shortcut. Other installs get a value under the

@@ -1,6 +1,6 @@
 using System.Deployment.Application;
 
-namespace IxreTix.Utils
+namespace Shuriken.Utils
 {
     /// <summary>
     /// Wraps ClickOnce update calls so installs not deployed over the network skip them.

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-namespace IxreTix.Core.Ranking
+namespace Shuriken.Core.Ranking
 {
     // See Also: http://blogs.msdn.com/devviews/archive/2009/03/24/efficient-consecutive-grouping-using-yield.aspx
     /// <summary>

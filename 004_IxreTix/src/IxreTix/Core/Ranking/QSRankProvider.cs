@@ -1,6 +1,6 @@
 using System;
 
-namespace IxreTix.Core.Ranking
+namespace Shuriken.Core.Ranking
 {
     /// <summary>
     /// Scores how well an abbreviation matches a candidate, matching its characters in order and

@@ -1,4 +1,4 @@
-namespace IxreTix.Core.Ranking
+namespace Shuriken.Core.Ranking
 {
 	using System;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Text.RegularExpressions;
 
-namespace IxreTix.Core.Ranking
+namespace Shuriken.Core.Ranking
 {
     public class SimpleRankProvider : IRankProvider
     {

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 
-using IxreTix.Base;
+using Shuriken.Base;
 
-namespace IxreTix.Core.Store
+namespace Shuriken.Core.Store
 {
     /// <summary>
     /// Action list that can report which entry is the default.
@@ -37,7 +37,7 @@ namespace IxreTix.Core.Store
 
         public void Add(IAction action)
         {
-            base.Add(action);
+            base.Add((ISearchable)action);
         }
 
         public void AddRange(IEnumerable<IAction> actions)

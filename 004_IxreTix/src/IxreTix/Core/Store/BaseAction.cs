@@ -1,12 +1,12 @@
 using System;
 
-using IxreTix.Base;
-using IxreTix.Core.Ranking;
+using Shuriken.Base;
+using Shuriken.Core.Ranking;
 
-namespace IxreTix.Core.Store
+namespace Shuriken.Core.Store
 {  
     //base class which implements IACtion
-    public abstract class BaseAction : IAction
+    public abstract class BaseAction : IAction, ISearchable
     {
         #region instance vars
         private double m_Rank;

@@ -1,8 +1,8 @@
-using IxreTix.Core;
-using IxreTix.Core.Store;
-using IxreTix.Core.Utils;
+using Shuriken.Core;
+using Shuriken.Core.Store;
+using Shuriken.Core.Utils;
 
-namespace IxreTix.Core.Store
+namespace Shuriken.Core.Store
 {
     /// <summary>
     /// Shell folder item for control panel entries, with delete and reveal actions removed for this

@@ -1,6 +1,6 @@
-using IxreTix.Core.Store.Scanners;
+using Shuriken.Core.Store.Scanners;
 
-namespace IxreTix.Core.Store
+namespace Shuriken.Core.Store
 {
     public class ControlPanelStore : QNStore
     {

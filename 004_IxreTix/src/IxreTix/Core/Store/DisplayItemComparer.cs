@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace IxreTix.Core.Store
+namespace Shuriken.Core.Store
 {
     /// <summary>
     /// Orders items by ascending Rank; Math.Sign keeps fractional differences such as 0.2 from

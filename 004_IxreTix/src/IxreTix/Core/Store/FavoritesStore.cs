@@ -1,6 +1,6 @@
-using IxreTix.Core.Store.Scanners;
+using Shuriken.Core.Store.Scanners;
 
-namespace IxreTix.Core.Store
+namespace Shuriken.Core.Store
 {
     /// <summary>
     /// The always-enabled "System"/"Favorites" store, filled by a FavoritesScanner.

@@ -3,14 +3,14 @@ using System.Drawing;
 using System.Diagnostics;
 using SWF = System.Windows.Forms;
 
-using IxreTix.Core.Utils;
-using IxreTix.Core.Shell;
-using IxreTix.Core;
-using IxreTix.Base;
+using Shuriken.Core.Utils;
+using Shuriken.Core.Shell;
+using Shuriken.Core;
+using Shuriken.Base;
 
-using IxreTix.Core.Properties;
+using Shuriken.Core.Properties;
 
-namespace IxreTix.Core.Store
+namespace Shuriken.Core.Store
 {
     /// <summary>
     /// Keeps icons behind string keys of the form "index.&lt;source&gt;.&lt;n&gt;". The source is

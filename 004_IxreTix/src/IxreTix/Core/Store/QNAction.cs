@@ -2,16 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 
-using IxreTix.Base;
-using IxreTix.Core.Ranking;
+using Shuriken.Base;
+using Shuriken.Core.Ranking;
 
-namespace IxreTix.Core.Store
+namespace Shuriken.Core.Store
 {
     /// <summary>
     /// Wraps another action so it can hold its own rank and hit mask while forwarding everything
     /// else to it.
     /// </summary>
-    public class QNAction : IAction
+    public class QNAction : IAction, ISearchable
     {
         IAction m_Action;
         double m_Rank;

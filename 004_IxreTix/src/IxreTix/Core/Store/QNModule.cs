@@ -1,9 +1,9 @@
-namespace IxreTix.Core.Store
+namespace Shuriken.Core.Store
 {
     using System;
     using System.Diagnostics;
 
-    using IxreTix.Base;
+    using Shuriken.Base;
 
     /// <summary>
     /// Wrapper that passes everything through to the given module and registers the module's
@@ -51,7 +51,7 @@ namespace IxreTix.Core.Store
                 // Invoked with no arguments, so the constructor picked must be parameterless or
                 // Invoke throws.
                 Object subject_instance = subject_constructors[0].Invoke(new Object[] { });
-                IxreTix.Base.ISubject subject = (IxreTix.Base.ISubject)subject_instance;
+                Shuriken.Base.ISubject subject = (Shuriken.Base.ISubject)subject_instance;
                 QNStoreItem store_item = new QNStoreItem(subject);
 
                 // The item is added to the store before its actions are registered.

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using IxreTix.Core.Ranking;
-using IxreTix.Base;
+using Shuriken.Core.Ranking;
+using Shuriken.Base;
 
 
-namespace IxreTix.Core.Store
+namespace Shuriken.Core.Store
 {
     /// <summary>
     /// Named catalogue of items keyed by name and filled from a scanner. Keys use the default
@@ -101,6 +101,14 @@ namespace IxreTix.Core.Store
             get
             {
                 return this.mItemList.Keys;
+            }
+        }
+
+        public Dictionary<string, IStoreItem>.ValueCollection Values
+        {
+            get
+            {
+                return this.mItemList.Values;
             }
         }
 

@@ -1,13 +1,13 @@
-namespace IxreTix.Core.Store
+namespace Shuriken.Core.Store
 {
     using System;
     using System.Collections.Generic;
     using System.Drawing;
     using System.Diagnostics;
 
-    using IxreTix.Base;
-    using IxreTix.Core.Shell;
-    using IxreTix.Core.Ranking;
+    using Shuriken.Base;
+    using Shuriken.Core.Shell;
+    using Shuriken.Core.Ranking;
 
     /// <summary>
     /// Store-side wrapper around an ISubject that adds rank, hit mask and the owning store. Name
@@ -154,8 +154,13 @@ namespace IxreTix.Core.Store
         {
             get
             {
-                // A null or empty subject icon falls back to the default image; the setter writes
-                // through to the subject.
+                // An image key set on this item wins; else a null or empty subject icon falls
+                // back to the default image.
+                if (IsImageLoaded())
+                {
+                    return m_ImageIndex;
+                }
+
                 if (String.IsNullOrEmpty((m_Subject.Icon)))
                 {
                     return DEFAULT_IMAGE;
@@ -163,7 +168,7 @@ namespace IxreTix.Core.Store
 
                 return m_Subject.Icon;
             }
-            set { m_Subject.Icon = value; }
+            set { m_ImageIndex = value; }
         }
 
         public Double Rank
@@ -176,6 +181,14 @@ namespace IxreTix.Core.Store
         {
             get { return m_HitMask; }
             set { m_HitMask = value; }
+        }
+
+        /// <summary>
+        /// The wrapped subject.
+        /// </summary>
+        public ISubject InnerSubject
+        {
+            get { return m_Subject; }
         }
 
         #endregion

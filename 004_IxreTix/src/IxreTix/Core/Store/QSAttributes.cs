@@ -1,6 +1,6 @@
 using System;
 
-namespace IxreTix.Core.Store
+namespace Shuriken.Core.Store
 {
     /// <summary>
     /// Basic attribute tagging for actions.

@@ -1,7 +1,7 @@
-namespace IxreTix.Core.Store
+namespace Shuriken.Core.Store
 {
-    using IxreTix.Base;
-    using IxreTix.Core.Shell;
+    using Shuriken.Base;
+    using Shuriken.Core.Shell;
     using System.Windows.Forms;
 
     #region Actions

@@ -3,14 +3,14 @@ using System.Collections.Generic;
 
 using System.Diagnostics;
 using Shell32;
-using IxreTix.Base;
+using Shuriken.Base;
 
-using IxreTix.Core.Utils;
-using IxreTix.Core.Ranking;
+using Shuriken.Core.Utils;
+using Shuriken.Core.Ranking;
 using System.IO;
 using System.Windows.Forms;
 
-namespace IxreTix.Core.Store
+namespace Shuriken.Core.Store
 {
     /// <summary>
     /// Subject wrapping a Shell32 FolderItem, with search rank, hit mask and owning store.

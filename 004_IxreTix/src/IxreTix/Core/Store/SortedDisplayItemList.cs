@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace IxreTix.Core.Store
+namespace Shuriken.Core.Store
 {
     /// <summary>
     /// List of searchables that can be put in rank order in place; sorting does not happen on add,

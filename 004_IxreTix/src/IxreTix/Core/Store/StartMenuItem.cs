@@ -1,9 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
 using Shell32;
-using IxreTix.Base;
-using IxreTix.Core.Utils;
+using Shuriken.Base;
+using Shuriken.Core.Utils;
 
-namespace IxreTix.Core.Store
+namespace Shuriken.Core.Store
 {
     public class StartMenuItem : Shell32FolderItem
     {

@@ -1,9 +1,9 @@
-namespace IxreTix.Core.Store
+namespace Shuriken.Core.Store
 {
-    using IxreTix.Core.Store;
-    using IxreTix.Core.Store.Scanners;
-    using IxreTix.Base;
-    using IxreTix.Utils;
+    using Shuriken.Core.Store;
+    using Shuriken.Core.Store.Scanners;
+    using Shuriken.Base;
+    using Shuriken.Utils;
 
     /// <summary>
     /// Store whose items are supplied by StartMenuScanner.

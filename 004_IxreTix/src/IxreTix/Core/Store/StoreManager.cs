@@ -4,15 +4,15 @@ using System.Windows.Forms;
 
 using System.Diagnostics;
 
-using IxreTix.Core;
-using IxreTix.Core.Store.Scanners;
-using IxreTix.Core.Utils;
+using Shuriken.Core;
+using Shuriken.Core.Store.Scanners;
+using Shuriken.Core.Utils;
 
-using IxreTix.Core.Ranking;
+using Shuriken.Core.Ranking;
 
-using IxreTix.Core.Properties;
+using Shuriken.Core.Properties;
 
-namespace IxreTix.Core.Store
+namespace Shuriken.Core.Store
 {
     /// <summary>
     /// Process-wide registry of item stores. Position in the list sets the query order, and the
@@ -35,7 +35,7 @@ namespace IxreTix.Core.Store
             m_storeList = new List<IStore>();
 
             m_SubjectStore = new QNStore("System", "Internal Commands", true, // cannot be disabled
-                new IxreTix.Core.Store.Scanners.VoidScanner());
+                new Shuriken.Core.Store.Scanners.VoidScanner());
 
             m_storeList.Add(m_SubjectStore); // should be the first in list
         }

@@ -1,11 +1,11 @@
-namespace IxreTix.Core.UI
+namespace Shuriken.Core.UI
 {
     using System.Collections.Generic;
 
-    using IxreTix.Core.Store;
-    using IxreTix.Utils;
-    using IxreTix.Base;
-    using IxreTix.Core.Utils;
+    using Shuriken.Core.Store;
+    using Shuriken.Utils;
+    using Shuriken.Base;
+    using Shuriken.Core.Utils;
 
     using System.Diagnostics;
     using System.Xml.Serialization;

@@ -1,4 +1,4 @@
-namespace IxreTix.Core.UI
+namespace Shuriken.Core.UI
 {
 	/// <summary>
 	/// Why the main window was shown or hidden: by the Enter key, the global hotkey or the tray

@@ -1,4 +1,4 @@
-namespace IxreTix.Core.UI
+namespace Shuriken.Core.UI
 {
     using System;
     using System.Collections.Generic;
@@ -6,10 +6,10 @@ namespace IxreTix.Core.UI
     using System.Windows.Forms;
     using System.Xml.Serialization;
 
-    using IxreTix.Core.Store;
-    using IxreTix.Base;
-    using IxreTix.Core.Utils;
-    using IxreTix.Utils;
+    using Shuriken.Core.Store;
+    using Shuriken.Base;
+    using Shuriken.Core.Utils;
+    using Shuriken.Utils;
     
 
     /// <summary>
@@ -26,7 +26,7 @@ namespace IxreTix.Core.UI
         /// </summary>
         private UIManager()
         {
-            m_UIProvider = new IxreTix.Core.UI.StandardUI.SUIProvider();
+            m_UIProvider = new Shuriken.Core.UI.StandardUI.SUIProvider();
             m_UIProvider.RegisterUIManager(this);
         }
 

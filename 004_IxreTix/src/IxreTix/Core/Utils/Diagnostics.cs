@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Globalization;
 
-namespace IxreTix.Core.Utils
+namespace Shuriken.Core.Utils
 {
     /// <summary>
     /// Wires a file listener into the process-wide Trace listeners and sets the shared Tracer

@@ -1,10 +1,10 @@
-namespace IxreTix.Core.Utils
+namespace Shuriken.Core.Utils
 {
     using System;
     using System.Windows.Forms;
     using System.Runtime.InteropServices;
 
-    using IxreTix.Utils;
+    using Shuriken.Utils;
 
     /// <summary>
     /// Registers the application's single global hotkey, with id 1, on the hidden form's window.
@@ -144,7 +144,7 @@ namespace IxreTix.Core.Utils
             try
             {
                 // The key combination comes from the user preferences.
-                Keys hotkey = IxreTix.Utils.ApplicationEnvironment.Preferences.HotKey;
+                Keys hotkey = Shuriken.Core.ApplicationEnvironment.Preferences.HotKey;
                 Hotkey.RegisterFormHotkey(hotkey);
             }
             catch (Exception ex) // Error registering Hotkey
@@ -177,7 +177,7 @@ namespace IxreTix.Core.Utils
             try
             {
                 // Apply our hotkey to the application
-                Hotkey.RegisterFormHotkey(IxreTix.Utils.ApplicationEnvironment.Preferences.HotKey);
+                Hotkey.RegisterFormHotkey(Shuriken.Core.ApplicationEnvironment.Preferences.HotKey);
 
                 // All seems fine now ... if something happened, an except has been raised
 

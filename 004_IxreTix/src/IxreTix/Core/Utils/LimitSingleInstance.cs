@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace IxreTix.Core.Utils
+namespace Shuriken.Core.Utils
 {
     public class LimitSingleInstance
     {

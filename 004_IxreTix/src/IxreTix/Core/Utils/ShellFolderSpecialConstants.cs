@@ -1,4 +1,4 @@
-namespace IxreTix.Core.Utils {
+namespace Shuriken.Core.Utils {
     /// <summary>
     /// Values match the Windows Shell ShellSpecialConstants numbering, so they must not be
     /// renumbered; members are sorted by name, not value, and gaps such as 1 and 12 to 15 are

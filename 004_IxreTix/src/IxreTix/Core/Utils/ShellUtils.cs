@@ -10,7 +10,7 @@ using System.Runtime.InteropServices;
 
 using Shell32; 
 
-namespace IxreTix.Core.Utils
+namespace Shuriken.Core.Utils
 {
     /// <summary>
     /// Static helpers over one shared Shell32 instance; the special folder paths are read once when

@@ -8,11 +8,6 @@ namespace Shuriken.Core.Ranking
     /// </summary>
     public interface IRankProvider
     {
-        double CalculateRank(ISearchable candidate, string expression, MutableIndexSet hitMask);
-
-        /// <summary>
-        /// Records that the candidate was chosen, so later rankings can account for it.
-        /// </summary>
-        void RegisterHit(ISearchable candidate);
+        double CalculateRank(string candidate, string expression, MutableIndexSet hitMask);
     }
 }

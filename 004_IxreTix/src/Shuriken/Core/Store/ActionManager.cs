@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using Shuriken.Base;
 using System.Reflection;
-using Shuriken.Core.PlugIn;
 
 namespace Shuriken.Core.Store
 {

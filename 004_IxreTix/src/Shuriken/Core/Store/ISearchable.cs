@@ -14,18 +14,8 @@ namespace Shuriken.Core.Store
         double Rank { get; set; }
 
         /// <summary>
-        /// Get/Sets the term to search for this searchable.
-        /// </summary>
-        string SearchTerm { get; set; }
-
-        /// <summary>
         /// Allows to highlight the matching portions of the <see cref="SearchTerm"/> in the <see cref="ISearchable.Name"/>.
         /// </summary>
         MutableIndexSet HitMask { get; set; }
-
-        /// <summary>
-        /// Unique identifier of the searchable!
-        /// </summary>
-        string UniqueIdentifier { get; }
     }
 }

@@ -48,5 +48,10 @@ namespace Shuriken.Core.Store
         /// Returns an int whose meaning is defined by each implementation.
         /// </summary>
         int AddStoreItem(IStoreItem item);
+
+        /// <summary>
+        /// Adds the items that match the search term, with their rank and hit mask, to result.
+        /// </summary>
+        void GetResults(string searchTerm, SortedDisplayItemList result);
     }
 }

@@ -12,7 +12,7 @@ namespace Shuriken.Core.Store
     /// <item>Being submitted from a <see cref="IScanner"/> component..</item>
     /// </list>
     /// </summary>
-    public interface IStoreItem : IObject
+    public interface IStoreItem : ISubject, ISearchable
     {
         /// <summary>
         /// The store holding this item; RemoveItemFromStore relies on it being set when the item

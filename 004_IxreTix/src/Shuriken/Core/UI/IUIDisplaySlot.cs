@@ -45,7 +45,7 @@ namespace Shuriken.Core.UI
         /// <summary>
         /// Return the current selected ISearchable item displayed from the slot..
         /// </summary>
-        ISearchable SelectedDisplayItem { get; set; }
+        ISearchable SelectedDisplayItem { get; }
 
         /// <summary>
         /// Get/Sets the visibility of the display..

@@ -50,11 +50,8 @@ namespace Shuriken.Core.UI
         IUIDisplaySlot CurrentDisplaySlot { get; }
 
         /// <summary>
-        /// Switches the UI between free text entry and item navigation; IsTextEntryActive reports
-        /// the current state.
+        /// Switches the subject slot to free text entry.
         /// </summary>
-        void TextEntryMode(bool enabled);
-
-        bool IsTextEntryActive { get; }
+        void TextEntryAction();
     }
 }

@@ -2,7 +2,7 @@ using System;
 
 using Shell32;
 
-namespace IxreTix.Core.Store.Items
+namespace Shuriken.Core.Store.Items
 {
     /// <summary>
     /// URL item whose link holds a placeholder that is replaced by the user's search text.

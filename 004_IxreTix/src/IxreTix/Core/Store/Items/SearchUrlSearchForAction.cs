@@ -1,4 +1,4 @@
-namespace IxreTix.Core.Store.Items
+namespace Shuriken.Core.Store.Items
 {
     /// <summary>
     /// Default action, so Enter on a search URL item runs the search instead of opening the link.

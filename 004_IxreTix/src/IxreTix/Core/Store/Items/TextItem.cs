@@ -1,8 +1,8 @@
 using System;
-using IxreTix.Core.Ranking;
+using Shuriken.Core.Ranking;
 using System.Windows.Forms;
 
-namespace IxreTix.Core.Store.Items
+namespace Shuriken.Core.Store.Items
 {
     /// <summary>
     /// Catalogue item wrapping a plain string. Its Name is the text itself, so a store holding it

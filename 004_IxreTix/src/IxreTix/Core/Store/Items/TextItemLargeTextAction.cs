@@ -1,7 +1,7 @@
 using System;
-using IxreTix.Base;
+using Shuriken.Base;
 
-namespace IxreTix.Core.Store.Items
+namespace Shuriken.Core.Store.Items
 {
 	/// <summary>
 	/// Default action for TextItem subjects, listed as "Large Text". It shows the item's text in a

@@ -3,7 +3,7 @@ using System;
 using Shell32;
 
 
-namespace IxreTix.Core.Store.Items
+namespace Shuriken.Core.Store.Items
 {
     public class UrlItem : Shell32FolderItem
     {

@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using Shell32;
 
-using IxreTix.Base;
+using Shuriken.Base;
 using System.Drawing;
-using IxreTix.Core.Shell;
-using IxreTix.Core.Shell.ShellAPI;
+using Shuriken.Core.Shell;
+using static Shuriken.Core.Shell.ShellAPI;
 
-namespace IxreTix.Core.Store.Scanners
+namespace Shuriken.Core.Store.Scanners
 {
     /// <summary>
     /// Builds the Control Panel item list from two shell enumerations matched by display name.

@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
-using IxreTix.Base;
-using IxreTix.Core.Shell;
-using IxreTix.Core.Shell.ShellAPI;
-using IxreTix.Core.Store.Items;
-using IxreTix.Core.Utils;
+using Shuriken.Base;
+using Shuriken.Core.Shell;
+using Shuriken.Core.Shell.ShellAPI;
+using Shuriken.Core.Store.Items;
+using Shuriken.Core.Utils;
 using Shell32;
 
-namespace IxreTix.Core.Store.Scanners
+namespace Shuriken.Core.Store.Scanners
 {
     /// <summary>
     /// Collects *.url shortcuts from the per-user and the all-users favourites folders, at any

@@ -1,16 +1,16 @@
-namespace IxreTix.Core.Store.Scanners
+namespace Shuriken.Core.Store.Scanners
 {
     using System;
     using System.Collections.Generic;
 
-    using IxreTix.Core.Shell;
+    using Shuriken.Core.Shell;
     
     /// <summary>
     /// Collects shell items from a set of CSIDL locations.
     /// </summary>
     public class ShellScannerHelper
     {
-        private List<IxreTix.Core.Shell.ShellAPI.CSIDL> m_Locations;
+        private List<Shuriken.Core.Shell.ShellAPI.CSIDL> m_Locations;
         private List<String> m_Pattern;
         private Boolean m_Recursive;
         private ShellManager manager;
@@ -18,7 +18,7 @@ namespace IxreTix.Core.Store.Scanners
         public ShellScannerHelper()
         {
              manager = ShellManager.Instance;
-             List<IxreTix.Core.Shell.ShellItem> items = manager.GetShellItemsList(ShellAPI.CSIDL.CSIDL_CONTROLS, false);
+             List<Shuriken.Core.Shell.ShellItem> items = manager.GetShellItemsList(ShellAPI.CSIDL.CSIDL_CONTROLS, false);
 
         }
 
@@ -28,7 +28,7 @@ namespace IxreTix.Core.Store.Scanners
             set { m_Pattern = value; }
         }
 
-        public List<IxreTix.Core.Shell.ShellAPI.CSIDL> Locations
+        public List<Shuriken.Core.Shell.ShellAPI.CSIDL> Locations
         {
             get { return m_Locations; }
             set { m_Locations = value; }
@@ -47,12 +47,12 @@ namespace IxreTix.Core.Store.Scanners
         /// The returned item is a list of shell items
         /// </summary>
         /// <returns>List of shell items based on search terms</returns>
-        public List<IxreTix.Core.Shell.ShellItem> Scan()
+        public List<Shuriken.Core.Shell.ShellItem> Scan()
         {
             List<ShellItem> shellItems = new List <ShellItem>();
             // Locations has no default value, so Scan throws unless Locations is assigned first.
             // An empty list returns an empty result.
-            foreach (IxreTix.Core.Shell.ShellAPI.CSIDL csidl in m_Locations)
+            foreach (Shuriken.Core.Shell.ShellAPI.CSIDL csidl in m_Locations)
             {
                 // Results are appended in Locations order. An item reachable from two locations
                 // appears twice, because duplicates are not removed.

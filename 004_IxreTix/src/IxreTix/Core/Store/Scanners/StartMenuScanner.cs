@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 
 
-using IxreTix.Base;
-using IxreTix.Core.Shell;
-using IxreTix.Core.Utils;
+using Shuriken.Base;
+using Shuriken.Core.Shell;
+using Shuriken.Core.Utils;
 
-namespace IxreTix.Core.Store.Scanners
+namespace Shuriken.Core.Store.Scanners
 {
     /// <summary>
     /// Collects .lnk and .appref-ms shortcuts from the user's and the common Start Menu, at every

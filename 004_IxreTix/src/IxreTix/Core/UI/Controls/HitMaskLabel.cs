@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
-using IxreTix.Core.Ranking;
+using Shuriken.Core.Ranking;
 
 
-namespace IxreTix.Core.UI.Controls
+namespace Shuriken.Core.UI.Controls
 {
     /// <summary>
     /// A label that draws hit ranges as disabled links, so matched characters appear underlined in

@@ -3,9 +3,9 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Drawing;
 
-using IxreTix.Core.Utils;
+using Shuriken.Core.Utils;
 
-namespace IxreTix.Core.UI.Controls
+namespace Shuriken.Core.UI.Controls
 {
     /// <summary>
     /// This class will display a shortcut key and change when it is pressed. 

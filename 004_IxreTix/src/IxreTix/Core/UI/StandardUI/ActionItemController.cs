@@ -1,13 +1,13 @@
-namespace IxreTix.Core.UI.StandardUI
+namespace Shuriken.Core.UI.StandardUI
 {
     using System.Windows.Forms;
     using System.Collections.Generic;
     using System.Diagnostics;
     using System;
 
-    using IxreTix.Core.Utils;
-    using IxreTix.Base;
-    using IxreTix.Core.Store;
+    using Shuriken.Core.Utils;
+    using Shuriken.Base;
+    using Shuriken.Core.Store;
 
     /// <summary>
     /// Drives the action slot: it lists the actions of the chosen subject and shows the attribute

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using IxreTix.Core.Store;
-using IxreTix.Core.Ranking;
+using Shuriken.Core.Store;
+using Shuriken.Core.Ranking;
 
-namespace IxreTix.Core.UI.StandardUI
+namespace Shuriken.Core.UI.StandardUI
 {
     /// <summary>
     /// Display slot for free text entry. Most of the list-related members throw, and callers must

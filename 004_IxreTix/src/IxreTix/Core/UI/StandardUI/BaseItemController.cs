@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 
-using IxreTix.Core.Store;
-using IxreTix.Core.Ranking;
+using Shuriken.Core.Store;
+using Shuriken.Core.Ranking;
 
-namespace IxreTix.Core.UI.StandardUI
+namespace Shuriken.Core.UI.StandardUI
 {
     /// <summary>
     /// Basic implementation of IUIDisplaySlot - implements the basic operations that a UIDisplaySlot - which

@@ -1,4 +1,4 @@
-namespace IxreTix.Core.UI.StandardUI
+namespace Shuriken.Core.UI.StandardUI
 {
     partial class InputItemView
     {
@@ -22,7 +22,7 @@ namespace IxreTix.Core.UI.StandardUI
             this.lblSearchTerm = new System.Windows.Forms.Label();
             this.detailsPanel = new Ascend.Windows.Forms.GradientPanel();
             this.IconPanel = new System.Windows.Forms.Panel();
-            this.lblDisplayItemName = new IxreTix.Core.UI.Controls.HitMaskLabel();
+            this.lblDisplayItemName = new Shuriken.Core.UI.Controls.HitMaskLabel();
             this.lbDisplaylItemDescription = new System.Windows.Forms.Label();
             this.panelTop.SuspendLayout();
             this.detailsPanel.SuspendLayout();
@@ -134,7 +134,7 @@ namespace IxreTix.Core.UI.StandardUI
         private System.Windows.Forms.Label lblNumberItem;
         private Ascend.Windows.Forms.GradientPanel detailsPanel;
         private System.Windows.Forms.Label lbDisplaylItemDescription;
-        private IxreTix.Core.UI.Controls.HitMaskLabel lblDisplayItemName;
+        private Shuriken.Core.UI.Controls.HitMaskLabel lblDisplayItemName;
         private System.Windows.Forms.Panel IconPanel;
     }
 }

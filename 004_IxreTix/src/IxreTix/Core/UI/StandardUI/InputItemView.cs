@@ -2,12 +2,12 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using IxreTix.Base;
+using Shuriken.Base;
 using System.Diagnostics;
 using System.Drawing;
-using IxreTix.Core.Store;
+using Shuriken.Core.Store;
 
-namespace IxreTix.Core.UI.StandardUI
+namespace Shuriken.Core.UI.StandardUI
 {
     public partial class InputItemView : UserControl
     {

@@ -1,4 +1,4 @@
-namespace IxreTix.Core.UI.StandardUI
+namespace Shuriken.Core.UI.StandardUI
 {
     partial class ItemListView
     {
@@ -30,7 +30,7 @@ namespace IxreTix.Core.UI.StandardUI
         {
             this.gradientPanel1 = new Ascend.Windows.Forms.GradientPanel();
             this.lblCountMeasure = new System.Windows.Forms.Label();
-            this.ctrlItemListBox = new IxreTix.Core.UI.StandardUI.ctrlItemListBox();
+            this.ctrlItemListBox = new Shuriken.Core.UI.StandardUI.ctrlItemListBox();
             this.gradientPanel1.SuspendLayout();
             this.SuspendLayout();
             // 

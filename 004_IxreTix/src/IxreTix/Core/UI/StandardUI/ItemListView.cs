@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Forms;
-using IxreTix.Core.Store;
+using Shuriken.Core.Store;
 
-namespace IxreTix.Core.UI.StandardUI
+namespace Shuriken.Core.UI.StandardUI
 {
     public partial class ItemListView : UserControl
     {

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 
 using System.Windows.Forms;
 
-using IxreTix.Base;
+using Shuriken.Base;
 
-namespace IxreTix.Core.UI.StandardUI
+namespace Shuriken.Core.UI.StandardUI
 {
     /// <summary>
     /// Windows Forms UI provider that wraps a single main form and turns manager actions into show,

@@ -1,10 +1,10 @@
-using IxreTix.Core.Store;
-using IxreTix.Base;
-using IxreTix.Core.Store.Items;
+using Shuriken.Core.Store;
+using Shuriken.Base;
+using Shuriken.Core.Store.Items;
 using System.Diagnostics;
-using IxreTix.Core.UI;
+using Shuriken.Core.UI;
 
-namespace IxreTix.Core.UI.StandardUI
+namespace Shuriken.Core.UI.StandardUI
 {
     class SubjectItemController : BaseItemController
     {

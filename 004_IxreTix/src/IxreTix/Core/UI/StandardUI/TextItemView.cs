@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace IxreTix.Core.UI.StandardUI
+namespace Shuriken.Core.UI.StandardUI
 {
     /// <summary>
     /// A text slot that shows an editable text box while selected and a read-only label with the

@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using IxreTix.Core.Store;
+using Shuriken.Core.Store;
 
-namespace IxreTix.Core.UI.StandardUI
+namespace Shuriken.Core.UI.StandardUI
 {
     public class ctrlItemListBox : ListBox
     {

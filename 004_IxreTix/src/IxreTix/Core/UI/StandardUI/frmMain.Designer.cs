@@ -1,4 +1,4 @@
-namespace IxreTix.Core.UI.StandardUI
+namespace Shuriken.Core.UI.StandardUI
 {
     partial class frmMain
     {

@@ -4,11 +4,11 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Collections.Generic;
-using IxreTix.Core.Store;
-using IxreTix.Core.Store.Items;
-using IxreTix.Core.Utils;
+using Shuriken.Core.Store;
+using Shuriken.Core.Store.Items;
+using Shuriken.Core.Utils;
 
-namespace IxreTix.Core.UI.StandardUI
+namespace Shuriken.Core.UI.StandardUI
 {
     public partial class frmMain : Form
     {

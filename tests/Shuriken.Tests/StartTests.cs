@@ -1,0 +1,55 @@
+using System.Collections.Generic;
+
+using Shuriken.Core.Store;
+using Shuriken.Core.Utils;
+using Xunit;
+
+namespace Shuriken.Tests
+{
+    [Collection("Program")]
+    public class StartTests
+    {
+        private ProgramFixture m_Program;
+
+        public StartTests(ProgramFixture program)
+        {
+            m_Program = program;
+        }
+
+        private IStore Store(string name)
+        {
+            return m_Program.Ui(delegate
+            {
+                foreach (IStore store in StoreManager.GetDefaultInstance().StoreList)
+                {
+                    if (store.StoreName == name)
+                    {
+                        return store;
+                    }
+                }
+                return null;
+            });
+        }
+
+        [Fact]
+        public void StartFillsTheStoresAndLoadsTheModules()
+        {
+            Assert.NotNull(Store("Start Menu")["Notepad"]);
+            Assert.NotNull(Store("Start Menu")["Paint"]);
+            Assert.Null(Store("Start Menu")["Nowhere"]);
+            Assert.NotNull(Store("Favorites")["Example"]);
+            Assert.NotNull(Store("Control Panel")["Display"]);
+            Assert.NotNull(Store("Internal Commands")["Shuriken"]);
+            Assert.NotNull(Store("Internal Commands")["Show Date Time"]);
+        }
+
+        [Fact]
+        public void SecondInstanceOfTheSameNameIsReported()
+        {
+            LimitSingleInstance first = new LimitSingleInstance("Shuriken.Tests.Instance");
+            LimitSingleInstance second = new LimitSingleInstance("Shuriken.Tests.Instance");
+            Assert.False(first.IsAnotherInstanceRunning());
+            Assert.True(second.IsAnotherInstanceRunning());
+        }
+    }
+}
