@@ -1,13 +1,20 @@
 using System;
 using Shuriken.Base;
+using iTunesLib;
 namespace iTunes
 {
     /// <summary>
-    /// Only the availability check is overridden here; running the command is left to BaseAction.
+    /// Toggles iTunes between playing and paused.
     /// </summary>
     [ActionName("Play/Pause"),ActionSubjectType(typeof(IApplicationItem))]
     public class PlayPauseAction : BaseAction
     {
+        public override void Execute(ISubject subject)
+        {
+            iTunesApp iTunes = new iTunesAppClass();
+            iTunes.PlayPause();
+        }
+
         public override bool CanExecuteOn(ISubject subject)
         {
             // Both checks must pass: an application item whose Name is exactly "iTunes",

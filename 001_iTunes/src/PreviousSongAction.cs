@@ -1,10 +1,17 @@
 using System;
 using Shuriken.Base;
+using iTunesLib;
 namespace iTunes
 {
     [ActionName("Previous Song"), ActionSubjectType(typeof(IApplicationItem))]
     public class PreviousSongAction : BaseAction
     {
+        public override void Execute(ISubject subject)
+        {
+            iTunesApp iTunes = new iTunesAppClass();
+            iTunes.PreviousTrack();
+        }
+
         public override bool CanExecuteOn(ISubject subject)
         {
             // Exact, case-sensitive name match; subject.Name being null would throw

@@ -245,6 +245,10 @@ static void *EventLoop(void *unused)
             {
                 continue;
             }
+            /* End the grab at once, so that the releases of the combination's keys reach the
+               focused window as usual and Mono does not keep a modifier "down". */
+            XUngrabKeyboard(s_display, event.xkey.time);
+            XFlush(s_display);
             unsigned int state = event.xkey.state & ~(LockMask | Mod2Mask);
             for (int i = 0; i < MAX_HOTKEYS; i++)
             {

@@ -5,7 +5,7 @@ using Shuriken.Core.Utils;
 
 namespace Shuriken.Core.Store
 {
-    public class StartMenuItem : Shell32FolderItem
+    public class StartMenuItem : Shell32FolderItem, IApplicationItem
     {
         public StartMenuItem() : base() { }
 
@@ -20,6 +20,18 @@ namespace Shuriken.Core.Store
             get
             {
                 return FolderItem.Path;
+            }
+        }
+
+        /// <summary>
+        /// True while a process of the shortcut's target runs.
+        /// </summary>
+        public bool IsRunning
+        {
+            get
+            {
+                string processName = System.IO.Path.GetFileNameWithoutExtension(ShellUtils.GetFolderItemPath(FolderItem));
+                return System.Diagnostics.Process.GetProcessesByName(processName).Length > 0;
             }
         }
 

@@ -160,7 +160,8 @@ namespace Shuriken.Core.Store
             Debug.Assert(IsSubjectTypeRegistered(type));
 
 			
-            if (!IsActionRegistRationDone(type))
+            // An abstract type (BaseStoreItem) has no instance to register its actions.
+            if (!IsActionRegistRationDone(type) && !type.IsAbstract)
 			// if it is not registered yet, do all below; otherwise, exit and do nothing
             {
 

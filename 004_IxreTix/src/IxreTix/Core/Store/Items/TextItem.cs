@@ -1,4 +1,5 @@
 using System;
+using Shuriken.Base;
 using Shuriken.Core.Ranking;
 using System.Windows.Forms;
 
@@ -8,9 +9,10 @@ namespace Shuriken.Core.Store.Items
     /// Catalogue item wrapping a plain string. Its Name is the text itself, so a store holding it
     /// keys and ranks it by that text.
     /// </summary>
-    public class TextItem : BaseStoreItem
+    public class TextItem : BaseStoreItem, ITextSubject
     {
         string m_Text;
+        MutableIndexSet m_HitMask = new MutableIndexSet();
         public TextItem():this(string.Empty)
         {
         }
@@ -88,11 +90,11 @@ namespace Shuriken.Core.Store.Items
         {
             get
             {
-                throw new Exception("The method or operation is not implemented.");
+                return m_HitMask;
             }
             set
             {
-                throw new Exception("The method or operation is not implemented.");
+                m_HitMask = value;
             }
         }
 
@@ -112,11 +114,10 @@ namespace Shuriken.Core.Store.Items
         {
             get
             {
-                throw new Exception("The method or operation is not implemented.");
+                return DEFAULT_IMAGE;
             }
             set
             {
-                throw new Exception("The method or operation is not implemented.");
             }
         }
         #endregion

@@ -35,11 +35,11 @@ namespace Shuriken.Core.Store.Items
         }
 
         /// <summary>
-        /// Hands the URL to the shell, which opens it with the registered handler.
+        /// Hands the URL to explorer.exe, which opens it with the registered handler.
         /// </summary>
         protected void ExecuteUrl(string url)
         {
-            System.Diagnostics.Process.Start(url);
+            System.Diagnostics.Process.Start("explorer.exe", url);
         }
 
     }

@@ -27,6 +27,7 @@ namespace Shuriken.Core.UI.StandardUI
             base.ChangeSelectedItem(NewIndex);
             Debug.Assert(SelectedDisplayItem != null, "Subject selection cannot be null!");
             ISearchable newItem = SelectedDisplayItem;
+            m_IsTextEntry = newItem is TextItem;
             if (m_ParentForm.ActionSlot.SelectedDisplayItem == null || oldItem != newItem)
             {
                 m_ParentForm.ActionSlot.LoadActionsForSubject((ISubject)newItem);
@@ -62,10 +63,13 @@ namespace Shuriken.Core.UI.StandardUI
             if(! m_IsTextEntry)
             {
                 m_IsTextEntry = true;
-                TextItem item = new TextItem();
+                TextItem item = new TextItem(SearchKey);
                 if (oldItem != null)
                 {
                 }
+                SortedDisplayItemList textItems = new SortedDisplayItemList();
+                textItems.Add(item);
+                UpdateDisplaySlot(SearchKey, 0, textItems);
                 
             }
 

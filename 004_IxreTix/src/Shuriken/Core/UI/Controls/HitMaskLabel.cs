@@ -22,6 +22,8 @@ namespace Shuriken.Core.UI.Controls
             this.LinkArea = new LinkArea(0, 0);
             this.LinkBehavior = LinkBehavior.AlwaysUnderline;
             this.LinkColor = Color.Black;
+            // The label never takes the selection (Tab), since it has no link to focus.
+            this.SetStyle(ControlStyles.Selectable, false);
         }
 
         public Color HighlightColor
