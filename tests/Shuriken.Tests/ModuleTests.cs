@@ -65,12 +65,26 @@ namespace Shuriken.Tests
         {
             IStoreItem shuriken = m_Program.Store("Internal Commands")["Shuriken"];
             Assert.StartsWith("index.resourceimageindex.", shuriken.Icon);
-            Assert.NotEqual(((QNStoreItem)m_Program.Store("Internal Commands")["Show Date Time"]).Icon, shuriken.Icon);
+            Assert.NotEqual(m_Program.Store("Internal Commands")["Show Date Time"].Icon, shuriken.Icon);
 
-            string defaultAction;
-            List<string> names = ActionNames(shuriken, out defaultAction);
-            Assert.Equal("Settings", defaultAction);
-            Assert.Equal(new[] { "About", "Exit", "Open Log File", "Reveal", "Settings" }, names.ToArray().OrderBy());
+            m_Program.Ui(delegate
+            {
+                if (m_Program.MainForm.Visible)
+                {
+                    m_Program.MainForm.HideUI();
+                }
+                Shuriken.Core.UI.UIManager.GetDefaultInstance().ShowHideAction(Shuriken.Core.UI.ShowHideReason.Hotkey);
+            });
+            m_Program.Type("shuriken");
+            m_Program.Press(Keys.Tab, '\t');
+            Assert.Equal(1, m_Program.Ui(delegate { return m_Program.MainForm.GetCurrentDisplaySlotIndex(); }));
+
+            ActionList actions = m_Program.Ui(delegate { return (ActionList)m_Program.MainForm.ActionSlot.InitialDisplayItems; });
+            Assert.Equal("Settings", actions[actions.DefaultActionIndex].Name);
+            Assert.Equal(new[] { "About", "Exit", "Open Log File", "Reveal", "Settings" }, actions.ConvertAll(delegate(ISearchable action) { return action.Name; }).ToArray().OrderBy());
+
+            m_Program.Type("abo");
+            Assert.Equal("About Shuriken", m_Program.CloseDialog(delegate { m_Program.Press(Keys.Return, '\r'); }, delegate(Form form) { return form is frmAbout; }));
 
             m_Program.Ui(delegate { PluginAction(((QNStoreItem)shuriken).InnerSubject, "Open Log File").Execute(shuriken); });
             Assert.True(m_Program.ExplorerWasAsked("open " + ApplicationEnvironment.LogFilePath));

@@ -131,17 +131,25 @@ namespace Shuriken.Tests
         }
 
         /// <summary>
-        /// A key as the search window gets it from the keyboard: KeyDown, KeyPress, KeyUp.
+        /// A key as the search window gets it from the keyboard: KeyDown, KeyPress, KeyUp; Tab
+        /// goes through the form's dialog key processing (focus moves) instead of KeyDown.
         /// </summary>
         public void Press(Keys key, char character)
         {
             frmMain form = MainForm;
             Ui(delegate
             {
-                Invoke(form, "OnKeyDown", new KeyEventArgs(key));
-                if (character != '\0')
+                if (key == Keys.Tab)
                 {
-                    Invoke(form, "OnKeyPress", new KeyPressEventArgs(character));
+                    typeof(Form).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { key });
+                }
+                else
+                {
+                    Invoke(form, "OnKeyDown", new KeyEventArgs(key));
+                    if (character != '\0')
+                    {
+                        Invoke(form, "OnKeyPress", new KeyPressEventArgs(character));
+                    }
                 }
                 Invoke(form, "OnKeyUp", new KeyEventArgs(key));
             });

@@ -98,10 +98,12 @@ namespace Shuriken.Tests
         public void TrayIconLeftClickTogglesTheWindow()
         {
             HideSearchWindow();
-            MethodInfo click = typeof(frmHidden).GetMethod("notifyIcon1_Click", BindingFlags.NonPublic | BindingFlags.Instance);
+            // The tray icon raises its click events from the mouse button's release.
+            NotifyIcon trayIcon = (NotifyIcon)typeof(frmHidden).GetField("notifyIcon1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_Program.Hidden);
+            MethodInfo mouseUp = typeof(NotifyIcon).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance);
             m_Program.Ui(delegate
             {
-                click.Invoke(m_Program.Hidden, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                mouseUp.Invoke(trayIcon, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
             });
             Assert.True(SearchWindowVisible);
             HideSearchWindow();

@@ -65,7 +65,7 @@ namespace Shuriken
             this.notifyIcon1.Icon = ((System.Drawing.Icon)(resources.GetObject("notifyIcon1.Icon")));
             this.notifyIcon1.Text = "Shuriken";
             this.notifyIcon1.Visible = true;
-            this.notifyIcon1.Click += new System.EventHandler(this.notifyIcon1_Click);
+            this.notifyIcon1.MouseClick += new System.Windows.Forms.MouseEventHandler(this.notifyIcon1_Click);
             // 
             // contextMenu1
             // 
@@ -193,7 +193,7 @@ namespace Shuriken
         
         private void notifyIcon1_Click(object sender, EventArgs e)
         {
-            // The tray icon's Click passes MouseEventArgs. Only the left button toggles the
+            // The tray icon's MouseClick passes MouseEventArgs. Only the left button toggles the
             // window; the right button opens the context menu.
             MouseEventArgs meargs = (MouseEventArgs)e;
             if (meargs.Button == MouseButtons.Left)

@@ -53,7 +53,8 @@ namespace Shuriken.Core.UI.StandardUI
                 return false;
             }
 
-            return item.GetListOfActions().Count > 0;
+            // The action slot lists the subject's own actions and the plug-in actions for it.
+            return m_ParentForm.ActionSlot.InitialDisplayItems.Count > 0;
 
         }
 

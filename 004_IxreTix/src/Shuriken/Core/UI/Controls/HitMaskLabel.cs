@@ -22,8 +22,6 @@ namespace Shuriken.Core.UI.Controls
             this.LinkArea = new LinkArea(0, 0);
             this.LinkBehavior = LinkBehavior.AlwaysUnderline;
             this.LinkColor = Color.Black;
-            // The label never takes the selection (Tab), since it has no link to focus.
-            this.SetStyle(ControlStyles.Selectable, false);
         }
 
         public Color HighlightColor
@@ -120,6 +118,14 @@ namespace Shuriken.Core.UI.Controls
                     );
             }
             return pieces;
+        }
+
+        /// <summary>
+        /// The label never takes the selection: its links are disabled, and under Mono selecting a
+        /// label without a focusable link recurses without end.
+        /// </summary>
+        protected override void Select(bool directed, bool forward)
+        {
         }
 
         public override bool PreProcessMessage(ref Message msg)
