@@ -125,6 +125,30 @@ namespace Shuriken.Tests
         }
 
         [Fact]
+        public void ControlPanelItemOffersNoRevealNorDelete()
+        {
+            ISubject display = (ISubject)m_Program.Store("Control Panel")["Display"];
+            Assert.IsType<ControlPanelItem>(display);
+            Assert.NotNull(Action(display, "Open"));
+            Assert.Null(Action(display, "Reveal"));
+            Assert.Null(Action(display, "Delete (Shortcut)"));
+        }
+
+        [Fact]
+        public void ArrowsBrowseTheListAndBackspaceClearsTheKey()
+        {
+            ShowWindow();
+            m_Program.Type("e");
+            m_Program.Press(Keys.Down, '\0');
+            Assert.True(m_Program.Ui(delegate { return m_Program.MainForm.IsItemListVisible(); }));
+            Assert.Equal(1, m_Program.Ui(delegate { return m_Program.MainForm.SubjectSlot.SelectedItemIndex; }));
+
+            m_Program.Press(Keys.Back, '\b');
+            Assert.Equal(string.Empty, m_Program.Ui(delegate { return m_Program.MainForm.SubjectSlot.SearchKey; }));
+            Assert.False(m_Program.Ui(delegate { return m_Program.MainForm.IsItemListVisible(); }));
+        }
+
+        [Fact]
         public void RevealHandsTheTargetToExplorer()
         {
             ISubject notepad = (ISubject)m_Program.Store("Start Menu")["Notepad"];
