@@ -31,6 +31,7 @@ namespace Shuriken
             // An exception escaping an event handler is logged, and the program goes on.
             Application.ThreadException += new ThreadExceptionEventHandler(Application_ThreadException);
             Application.Run(frmHidden.GetInstance());
+            // The instance lock is held until the program ends.
             GC.KeepAlive(singleInstance);
         }
 

@@ -7,7 +7,7 @@ using Shuriken.Base;
 namespace Shuriken.Core
 {
     /// <summary>
-    /// The service modules and plug-ins talk back to the program through
+    /// The service through which modules and plug-ins talk back to the program
     /// (ApplicationServiceHost.DefaultInstance): subject "Application", one of the commands
     /// About, Settings, Exit, RevealExecutable, OpenLogFile or DisplayNotification (with its text).
     /// </summary>
