@@ -290,11 +290,6 @@ namespace Shell32
             m_Item = item;
         }
 
-        public string Name
-        {
-            get { return "Open"; }
-        }
-
         public void DoIt()
         {
             string target = m_Item.Path;
