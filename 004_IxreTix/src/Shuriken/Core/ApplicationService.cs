@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
 
 using Shuriken.Base;
+using Shuriken.WPFUIProvider;
 
 namespace Shuriken.Core
 {
@@ -84,11 +86,28 @@ namespace Shuriken.Core
         }
 
         /// <summary>
-        /// Shows the text as large text does (TextItem.ActionLargeText).
+        /// Shows the text in the WPF notification window; where WPF cannot be loaded (Mono has no
+        /// PresentationFramework), in a message box as large text does (TextItem.ActionLargeText).
         /// </summary>
         private void DisplayNotification(string text)
         {
-            MessageBox.Show(text);
+            try
+            {
+                ShowNotificationWindow(text);
+            }
+            catch (TypeLoadException)
+            {
+                MessageBox.Show(text);
+            }
+        }
+
+        /// <summary>
+        /// Apart from DisplayNotification: the runtime loads the WPF types when it compiles the
+        /// method that creates WPFProvider, so only a catch at this method's call sees it fail.
+        /// </summary>
+        private void ShowNotificationWindow(string text)
+        {
+            new WPFProvider().Show(text);
         }
 
         #endregion
