@@ -87,10 +87,11 @@ namespace Shuriken.Tests
             m_Program.Press(Keys.Right, '\0');
             Assert.True(m_Program.Ui(delegate { return m_Program.MainForm.IsItemListVisible(); }));
 
-            m_Program.Press(Keys.Escape, (char)27);
+            // No KeyPress: Mono on X raises none for Escape when X gives it no input method.
+            m_Program.Press(Keys.Escape, '\0');
             Assert.False(m_Program.Ui(delegate { return m_Program.MainForm.IsItemListVisible(); }));
             Assert.True(SearchWindowVisible);
-            m_Program.Press(Keys.Escape, (char)27);
+            m_Program.Press(Keys.Escape, '\0');
             Assert.False(SearchWindowVisible);
         }
 

@@ -50,6 +50,15 @@ namespace Shuriken.Core.UI
             // KeyPress carries only the character, so the key code from the preceding KeyDown is
             // kept for KeyPress to dispatch on.
             m_LastKeyDown = e;
+
+            // Escape is handled on KeyDown: Mono on X raises no KeyPress for it when X gives it no
+            // input method. The KeyPress it would raise elsewhere is suppressed.
+            if (e.KeyCode == Keys.Escape)
+            {
+                m_UIProvider.EscapeAction();
+                e.Handled = true;
+                e.SuppressKeyPress = true;
+            }
         }
 
         public void UIManager_KeyPress(object sender, KeyPressEventArgs e)
@@ -71,12 +80,6 @@ namespace Shuriken.Core.UI
                         // text for attributed actions.
                         List<IUIDisplaySlot> slots = m_UIProvider.GetListOfUISlots();
                         ExecutionHelper.Execute(slots);
-                        e.Handled = true;
-                        break;
-
-                case Keys.Escape:
-                        // Escape handling
-                        m_UIProvider.EscapeAction();
                         e.Handled = true;
                         break;
 
