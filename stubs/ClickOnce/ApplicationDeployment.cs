@@ -27,5 +27,10 @@ namespace System.Deployment.Application
         public void UpdateAsync()
         {
         }
+
+        public bool Update()
+        {
+            return false;
+        }
     }
 }

@@ -103,6 +103,10 @@ namespace Shuriken.Tests
             Assert.Equal("Open", m_Program.Ui(delegate { return m_Program.MainForm.ActionSlot.SelectedDisplayItem.Name; }));
 
             m_Program.Press(Keys.Tab, '\t');
+            // Backspace clears the filter and keeps the chosen action.
+            m_Program.Type("rev");
+            m_Program.Press(Keys.Back, '\b');
+            Assert.Equal("Reveal", m_Program.Ui(delegate { return m_Program.MainForm.ActionSlot.SelectedDisplayItem.Name; }));
             m_Program.Type("copy");
             m_Program.Press(Keys.Return, '\r');
 
@@ -143,6 +147,13 @@ namespace Shuriken.Tests
             Assert.True(m_Program.Ui(delegate { return m_Program.MainForm.IsItemListVisible(); }));
             Assert.Equal(1, m_Program.Ui(delegate { return m_Program.MainForm.SubjectSlot.SelectedItemIndex; }));
 
+            // The last item chosen in the list, then a shorter list: Down stays inside it.
+            m_Program.Ui(delegate { m_Program.MainForm.DetailsSelectIndexChanged(m_Program.MainForm.SubjectSlot.DisplayItems.Count - 1); });
+            m_Program.Press(Keys.Escape, '\0');
+            m_Program.Type("x");
+            m_Program.Press(Keys.Down, '\0');
+            Assert.Equal(1, m_Program.Ui(delegate { return m_Program.MainForm.SubjectSlot.SelectedItemIndex; }));
+
             m_Program.Press(Keys.Back, '\b');
             Assert.Equal(string.Empty, m_Program.Ui(delegate { return m_Program.MainForm.SubjectSlot.SearchKey; }));
             Assert.False(m_Program.Ui(delegate { return m_Program.MainForm.IsItemListVisible(); }));
@@ -176,6 +187,9 @@ namespace Shuriken.Tests
             Assert.Equal("Example Search", m_Program.Ui(delegate { return m_Program.MainForm.SubjectSlot.SelectedDisplayItem.Name; }));
             m_Program.Press(Keys.Tab, '\t');
             Assert.Equal("Search for", m_Program.Ui(delegate { return m_Program.MainForm.ActionSlot.SelectedDisplayItem.Name; }));
+            // Text set while the third slot is not selected shows in it at once.
+            m_Program.Ui(delegate { m_Program.MainForm.AttributeSlot.SearchKey = "first"; });
+            Assert.Equal("first", m_Program.Ui(delegate { return m_Program.MainForm.Controls.Find("lblText", true)[0].Text; }));
             m_Program.Press(Keys.Tab, '\t');
             Assert.True(m_Program.Ui(delegate { return m_Program.MainForm.AttributeSlot.SelectedSlot; }));
 

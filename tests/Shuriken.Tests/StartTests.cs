@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 
 using Shuriken.Core.Store;
+using Shuriken.Core.Store.Scanners;
 using Shuriken.Core.Utils;
 using Xunit;
 
@@ -41,6 +42,20 @@ namespace Shuriken.Tests
             Assert.NotNull(Store("Control Panel")["Display"]);
             Assert.NotNull(Store("Internal Commands")["Shuriken"]);
             Assert.NotNull(Store("Internal Commands")["Show Date Time"]);
+        }
+
+        [Fact]
+        public void ScanningAgainGivesEachShortcutOnce()
+        {
+            int count = m_Program.Ui(delegate
+            {
+                StartMenuScanner scanner = new StartMenuScanner();
+                scanner.Update();
+                int first = scanner.Items.Count;
+                scanner.Update();
+                return scanner.Items.Count - first;
+            });
+            Assert.Equal(0, count);
         }
 
         [Fact]

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 using Microsoft.Win32;
 using Shuriken.Core;
+using Shuriken.Core.Preferences;
 using Shuriken.Core.UI;
 using Shuriken.Core.Utils;
 using Xunit;
@@ -124,7 +125,24 @@ namespace Shuriken.Tests
                 CorePreferences readAgain = new CorePreferences();
                 Assert.Equal(Keys.Control | Keys.Alt | Keys.J, readAgain.HotKey);
                 Assert.Equal(!autoStart, readAgain.AutoStart);
-                Assert.True(File.Exists(Path.Combine(ApplicationEnvironment.LocalApplicationDataDirectory, "props.xml")));
+                string props = Path.Combine(ApplicationEnvironment.LocalApplicationDataDirectory, "props.xml");
+                Assert.True(File.Exists(props));
+
+                // A value props.xml cannot hold is refused, and the file keeps the others.
+                Assert.False(new ConfigPreferencesBackend("Core").TrySet<object>("Anything", new object()));
+                Assert.Equal(Keys.Control | Keys.Alt | Keys.J, new CorePreferences().HotKey);
+
+                // A malformed file (a key twice) reads as the defaults.
+                string kept = File.ReadAllText(props);
+                File.WriteAllText(props, "<dictionary><property key=\"Shuriken.Core.HotKey\" value=\"F2\" /><property key=\"Shuriken.Core.HotKey\" value=\"F3\" /></dictionary>");
+                try
+                {
+                    Assert.Equal(Keys.Control | Keys.Space, new CorePreferences().HotKey);
+                }
+                finally
+                {
+                    File.WriteAllText(props, kept);
+                }
             }
             finally
             {
@@ -175,6 +193,15 @@ namespace Shuriken.Tests
             {
                 Assert.Null(run.GetValue("Shuriken"));
             }
+
+            // Closed by its close box, Settings gives the hotkey back too.
+            m_Program.OnDialog(delegate { new ApplicationService().ExecuteCommand("Application", "Settings"); },
+                delegate(Form form) { return form is frmSettings; },
+                delegate(Form form) { form.Close(); return null; });
+            HideSearchWindow();
+            XdoTool("key ctrl+space");
+            Assert.True(WaitForSearchWindow(true));
+            HideSearchWindow();
         }
 
         [Fact]

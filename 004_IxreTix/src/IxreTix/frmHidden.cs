@@ -249,7 +249,7 @@ namespace Shuriken
                     "Checking for application update", MessageBoxButtons.YesNo, MessageBoxIcon.Question,
                     MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
-                    Deployment.DownloadUpdateAsync();
+                    Deployment.DownloadUpdate();
                     Application.Restart();
                 }
             }

@@ -61,7 +61,7 @@ namespace Shuriken
             }
             hotkeyEditor1.Shortcut = ApplicationEnvironment.Preferences.HotKey;
             // The global hotkey is released while the dialog is open, so that pressing it here
-            // reaches the editor box. Both Save and Cancel must call AcquireHotkeyAgain or
+            // reaches the editor box. Save, Cancel and the close box call AcquireHotkeyAgain or
             // RegisterFormHotkey to take it back.
             Hotkey.ReleaseHotkeyTemporarly();
             checkAutoStart.Checked = ApplicationEnvironment.Preferences.AutoStart;
@@ -130,6 +130,17 @@ namespace Shuriken
         private void btnCancel_Click(object sender, EventArgs e)
         {
             Hotkey.AcquireHotkeyAgain();
+        }
+
+        /// <summary>
+        /// Closing by the window's close box takes the hotkey back as Cancel does.
+        /// </summary>
+        private void frmSettings_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            if (this.DialogResult != DialogResult.OK)
+            {
+                Hotkey.AcquireHotkeyAgain();
+            }
         }
 
         /// <summary>

@@ -220,7 +220,7 @@ namespace Shuriken
             {
                 if (MessageBox.Show("New version available. Would you like to update your Shuriken installation?", "Checking for application update", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
                 {
-                    Shuriken.Utils.Deployment.DownloadUpdateAsync();
+                    Shuriken.Utils.Deployment.DownloadUpdate();
                     Application.Restart();
                 }
             }

@@ -263,6 +263,7 @@ namespace Shuriken
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Settings";
             this.Load += new System.EventHandler(this.frmSettings_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmSettings_FormClosed);
             this.settingsTab.ResumeLayout(false);
             this.cfgGeneralPage.ResumeLayout(false);
             this.groupBox1.ResumeLayout(false);

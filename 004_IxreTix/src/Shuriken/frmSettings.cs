@@ -59,7 +59,7 @@ namespace Shuriken
 
             //Stops the hotkey to get in the way when editing it.
             hotkeyEditor1.Shortcut = ApplicationEnvironment.Preferences.HotKey;
-            // Releases the global hotkey while the dialog is open; both Save and Cancel must
+            // Releases the global hotkey while the dialog is open; Save, Cancel and the close box
             // acquire it again.
             Hotkey.ReleaseHotkeyTemporarly();
             checkAutoStart.Checked = ApplicationEnvironment.Preferences.AutoStart;
@@ -141,6 +141,17 @@ namespace Shuriken
         {
             //Register back the old hotkey
             Hotkey.AcquireHotkeyAgain();
+        }
+
+        /// <summary>
+        /// Closing by the window's close box takes the hotkey back as Cancel does.
+        /// </summary>
+        private void frmSettings_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            if (this.DialogResult != DialogResult.OK)
+            {
+                Hotkey.AcquireHotkeyAgain();
+            }
         }
 
         private void listViewStore_DoubleClick(object sender, EventArgs e)

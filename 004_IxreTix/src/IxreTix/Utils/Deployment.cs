@@ -34,5 +34,16 @@ namespace Shuriken.Utils
                 ApplicationDeployment.CurrentDeployment.UpdateAsync();
             }
         }
+
+        /// <summary>
+        /// Downloads and installs the update before it returns, so a restart runs the new version.
+        /// </summary>
+        public static void DownloadUpdate()
+        {
+            if (ApplicationDeployment.IsNetworkDeployed)
+            {
+                ApplicationDeployment.CurrentDeployment.Update();
+            }
+        }
     }
 }

@@ -38,5 +38,16 @@ namespace Shuriken.Utils
                 System.Deployment.Application.ApplicationDeployment.CurrentDeployment.UpdateAsync();
             }
         }
+
+        /// <summary>
+        /// Downloads and installs the update before it returns, so a restart runs the new version.
+        /// </summary>
+        public static void DownloadUpdate()
+        {
+            if (System.Deployment.Application.ApplicationDeployment.IsNetworkDeployed)
+            {
+                System.Deployment.Application.ApplicationDeployment.CurrentDeployment.Update();
+            }
+        }
     }
 }

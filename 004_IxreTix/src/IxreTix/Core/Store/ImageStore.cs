@@ -151,9 +151,11 @@ namespace Shuriken.Core.Store
         {
             // Width and height are ignored, so images are drawn at their stored 32 by 32 size.
             // m_ImageList must already exist, which means at least one resource image has been
-            // added.
-            Image image = m_ImageList.Images[index];
-            g.DrawImage(image, x, y);
+            // added. The list hands out a new copy on each read, which is disposed once drawn.
+            using (Image image = m_ImageList.Images[index])
+            {
+                g.DrawImage(image, x, y);
+            }
         }
 
         private static void DrawImageFromSystemImageList(Graphics g, int x, int y, int width, int height, int index)

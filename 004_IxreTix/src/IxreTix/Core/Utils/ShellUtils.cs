@@ -96,8 +96,10 @@ namespace Shuriken.Core.Utils
                 return null;
             }
 
-            // Convert the image to a System.Drawing.Icon object
-            System.Drawing.Icon newIcon = System.Drawing.Icon.FromHandle(shinfo.hIcon);
+            // Convert the image to a System.Drawing.Icon object that owns its own handle, and
+            // free the shell's handle
+            System.Drawing.Icon newIcon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(shinfo.hIcon).Clone();
+            Win32.DestroyIcon(shinfo.hIcon);
 
             return newIcon;
         }
@@ -121,8 +123,10 @@ namespace Shuriken.Core.Utils
                 return null;
             }
 
-            // Convert the image to a System.Drawing.Icon object
-            System.Drawing.Icon newIcon = System.Drawing.Icon.FromHandle(shinfo.hIcon);
+            // Convert the image to a System.Drawing.Icon object that owns its own handle, and
+            // free the shell's handle
+            System.Drawing.Icon newIcon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(shinfo.hIcon).Clone();
+            Win32.DestroyIcon(shinfo.hIcon);
 
             return newIcon;
         }
@@ -133,14 +137,19 @@ namespace Shuriken.Core.Utils
 
             SHFILEINFO shinfo = new SHFILEINFO();
             Debug.Write("Loaded Image for " + path, "Shell");
-            // Unlike the other loaders, the result is not checked, so a failed lookup wraps
-            // whatever hIcon holds, zero included.
             _hImgSmall = Win32.SHGetFileInfo(path, 0, ref shinfo,
                     (uint)Marshal.SizeOf(shinfo),
                         (uint)Win32.SHGFI.SHGFI_ICON | (uint)Win32.SHGFI.SHGFI_LARGEICON);
 
-            // Convert the image to a System.Drawing.Icon object
-            System.Drawing.Icon newIcon = System.Drawing.Icon.FromHandle(shinfo.hIcon);
+            if (_hImgSmall == IntPtr.Zero)
+            {
+                return null;
+            }
+
+            // Convert the image to a System.Drawing.Icon object that owns its own handle, and
+            // free the shell's handle
+            System.Drawing.Icon newIcon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(shinfo.hIcon).Clone();
+            Win32.DestroyIcon(shinfo.hIcon);
 
             return newIcon;
         }

@@ -34,19 +34,18 @@ namespace Shuriken.Core.Preferences
         }
 
         /// <summary>
-        /// Returns false instead of throwing when the backend raises an exception.
+        /// Returns false instead of throwing when the backend, or loading it, raises an exception.
         /// </summary>
         public bool TryGet<T>(string key, out T value)
         {
             bool retVal = true;
             value = default(T);
 
-            CheckIfBackendLoaded();
-
             string keyPath = MakeKeyPath(key);
 
             try
             {
+                CheckIfBackendLoaded();
                 retVal = backend.TryGet<T>(keyPath, out value);
             }
             catch (Exception exp)
@@ -64,18 +63,19 @@ namespace Shuriken.Core.Preferences
             bool retVal = true;
 
             string keyPath = MakeKeyPath(key);
-            CheckIfBackendLoaded();
 
             string  keypath = MakeKeyPath(key);
 
             try
             {
+                CheckIfBackendLoaded();
 
-                this.backend.TrySet<T>(keypath, value);
+                retVal = this.backend.TrySet<T>(keypath, value);
 
                 // Each set writes the whole file right away, so values persist without a separate
-                // save step.
-                backend.Save(ConfigurationFileName);
+                // save step. A value the backend refused leaves the file as it is.
+                if (retVal)
+                    backend.Save(ConfigurationFileName);
             }
             catch (Exception exp)
             {

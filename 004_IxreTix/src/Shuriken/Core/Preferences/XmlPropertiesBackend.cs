@@ -173,10 +173,15 @@ namespace Shuriken.Core.Preferences
         }
         
         /// <summary>
-        /// Adds or replaces the value, always returns true, and keeps the typed object until Save.
+        /// Adds or replaces the value and keeps the typed object until Save. A value that Save
+        /// could not write (no converter from string) is refused: false, and nothing changes.
         /// </summary>
         public bool TrySet<T>(string key, T value)
         {
+            if (value != null && !TypeDescriptor.GetConverter(value).CanConvertFrom(typeof(string)))
+            {
+                return false;
+            }
             if (dictionary.ContainsKey(key))
             {
                 dictionary[key] = value;

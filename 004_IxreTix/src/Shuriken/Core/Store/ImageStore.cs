@@ -94,9 +94,11 @@ namespace Shuriken.Core.Store
 
         private static void DrawImageFromImageStore(Graphics g, int x, int y, int width, int height, int index)
         {
-            Image image = m_ImageList.Images[index];
-            g.DrawImage(image, x, y);
-
+            // The list hands out a new copy on each read, which is disposed once drawn.
+            using (Image image = m_ImageList.Images[index])
+            {
+                g.DrawImage(image, x, y);
+            }
         }
 
         private static void DrawImageFromSystemImageList(Graphics g, int x, int y, int width, int height, int index)

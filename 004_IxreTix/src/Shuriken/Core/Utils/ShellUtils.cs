@@ -85,7 +85,9 @@ namespace Shuriken.Core.Utils
                 return null;
             }
 
-            System.Drawing.Icon icon = System.Drawing.Icon.FromHandle(info.hIcon);
+            // The copy owns its own handle, so the shell's handle is freed here.
+            System.Drawing.Icon icon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(info.hIcon).Clone();
+            Win32.DestroyIcon(info.hIcon);
             return icon;
         }
         public static System.Drawing.Icon LoadImageForControlPanel(string path)
@@ -94,25 +96,31 @@ namespace Shuriken.Core.Utils
             SHFILEINFO info = new SHFILEINFO();
             imageHandle = Win32.SHGetFileInfo(path, 0, ref info,
                 (uint)Marshal.SizeOf(info),
-                0x108u);
+                0x100u);
 
             if (imageHandle == IntPtr.Zero)
             {
                 return null;
             }
 
-            System.Drawing.Icon icon = System.Drawing.Icon.FromHandle(info.hIcon);
+            // The copy owns its own handle, so the shell's handle is freed here.
+            System.Drawing.Icon icon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(info.hIcon).Clone();
+            Win32.DestroyIcon(info.hIcon);
             return icon;
         }
         public static System.Drawing.Icon LoadImageForFile(string path)
         {
             SHFILEINFO info = new SHFILEINFO();
-            Win32.SHGetFileInfo(path, 0, ref info,
+            // A zero result means the lookup failed, and null is returned.
+            if (Win32.SHGetFileInfo(path, 0, ref info,
                 (uint)Marshal.SizeOf(info),
-                0x100u);
+                0x100u) == IntPtr.Zero)
+            {
+                return null;
+            }
 
-
-            System.Drawing.Icon icon = System.Drawing.Icon.FromHandle(info.hIcon);
+            System.Drawing.Icon icon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(info.hIcon).Clone();
+            Win32.DestroyIcon(info.hIcon);
             return icon;
         }
         public static void LaunchFolderItem(Shell32.FolderItem fItem)

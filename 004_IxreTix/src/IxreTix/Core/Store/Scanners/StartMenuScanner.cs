@@ -141,10 +141,11 @@ namespace Shuriken.Core.Store.Scanners
 
         /// <summary>
         /// Files that have no icon entry are skipped. A failure on one file is swallowed, so the
-        /// scan goes on. The items are appended without clearing, so a second call adds duplicates.
+        /// scan goes on. The list is rebuilt on each call, so deleted shortcuts disappear.
         /// </summary>
         public void Update()
         {
+            itemlist.Clear();
             List<string> itemList = scanner.Scan();
             
             // Scan all system file for icons

@@ -57,8 +57,8 @@ namespace Shuriken.Core.UI.StandardUI
                 action.HitMask = new Ranking.MutableIndexSet();
             }
 
-            // The current selection is kept while the filter is cleared.
-            this.UpdateDisplaySlot(String.Empty, SelectedItemIndex, tempList);
+            // The current selection is kept while the filter is cleared: its index in the full list.
+            this.UpdateDisplaySlot(String.Empty, tempList.IndexOf(SelectedDisplayItem), tempList);
             m_ParentForm.HideItemList();
             return true;
         }

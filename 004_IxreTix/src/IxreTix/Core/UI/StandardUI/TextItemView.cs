@@ -44,6 +44,7 @@ namespace Shuriken.Core.UI.StandardUI
         private void TextContentChanged(string content)
         {
             txtText.Text = content;
+            lblText.Text = content;
         }
 
         public bool ControlSelected
@@ -80,8 +81,7 @@ namespace Shuriken.Core.UI.StandardUI
                 this.txtText.Enabled = false;
                 this.txtText.Visible = false;
                 this.lblText.Visible = true;
-                // The label is updated only when the slot is deselected, so it shows the text as
-                // it stood when editing ended.
+                // The label takes the text as it stood when editing ended.
                 this.lblText.Text = txtText.Text;
                 this.detailsPanel.GradientHighColor = System.Drawing.Color.White;
                 this.detailsPanel.GradientLowColor = System.Drawing.Color.LightSteelBlue;

@@ -324,9 +324,9 @@ namespace Shuriken.Core.UI.StandardUI
                             m_IgnoreListSelctionChanges = true;
                             PrepareItemList(DisplaySlot);
                             // The slot moves down by one, but to at least the index last chosen in
-                            // the list. For example, with the slot at 1 and the last list choice
-                            // at 4, the new index is 4.
-                            DisplaySlot.SelectedItemIndex = Math.Max(DisplaySlot.SelectedItemIndex + 1, m_DetailsSelectionIndex);
+                            // the list, and at most to the last item. For example, with the slot at 1
+                            // and the last list choice at 4, the new index is 4.
+                            DisplaySlot.SelectedItemIndex = Math.Min(Math.Max(DisplaySlot.SelectedItemIndex + 1, m_DetailsSelectionIndex), DisplaySlot.DisplayItems.Count - 1);
                             SelectItemOnItemList(DisplaySlot.SelectedItemIndex);
                             m_IgnoreListSelctionChanges = false;
                             return true;

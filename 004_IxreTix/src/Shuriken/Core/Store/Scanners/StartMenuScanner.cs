@@ -124,6 +124,7 @@ namespace Shuriken.Core.Store.Scanners
         /// </summary>
         public void Update()
         {
+            itemlist.Clear();
             List<string> list = scanner.Scan();
             Dictionary<string, int> dict = BuidImageList();
             int ShellImageIndex = -1;

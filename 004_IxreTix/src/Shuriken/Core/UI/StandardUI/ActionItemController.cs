@@ -86,8 +86,9 @@ namespace Shuriken.Core.UI.StandardUI
         }
 
         /// <summary>
-        /// Backing out resets the search to the full action list but keeps the current selection
-        /// index, then closes the dropdown; returning true reports the key as handled.
+        /// Backing out resets the search to the full action list but keeps the selected action,
+        /// at its index in that list, then closes the dropdown; returning true reports the key as
+        /// handled.
         /// </summary>
         public override bool BackKeyPressed()
         {
@@ -97,7 +98,7 @@ namespace Shuriken.Core.UI.StandardUI
             
             this.UpdateDisplaySlot(
                 string.Empty,
-                this.SelectedItemIndex,
+                InitialActionItems.IndexOf(this.SelectedDisplayItem),
                 InitialActionItems
                 );
 
