@@ -6,8 +6,8 @@
  *   combination is pressed, WM_HOTKEY (id, (vk << 16) | modifiers) is posted to the registered
  *   window the way Mono's X11 driver delivers posted messages (a ClientMessage of type
  *   _SWF_PostMessageAtom), once the combination's modifiers are released.
- * CreateMutex / ReleaseMutex / SetLastError: a named lock (an flock'ed file in the temp folder);
- *   error 183 (ERROR_ALREADY_EXISTS) when another holder has it.
+ * CreateMutex / ReleaseMutex / CloseHandle / SetLastError: a named lock (an flock'ed file in the
+ *   temp folder); error 183 (ERROR_ALREADY_EXISTS) when another holder has it.
  * SHGetFolderPath: the special folders under SHURIKEN_SHELL_ROOT (else ~/ShurikenShell), the same
  *   table as the Shell32 stand-in.
  */
@@ -31,7 +31,7 @@
 #define MOD_WIN 0x0008
 #define MAX_HOTKEYS 16
 
-/* ---- CreateMutex / ReleaseMutex / SetLastError ---- */
+/* ---- CreateMutex / ReleaseMutex / CloseHandle / SetLastError ---- */
 
 void *CreateMutex(void *attributes, int initialOwner, const char *name)
 {
@@ -71,6 +71,17 @@ int ReleaseMutex(void *handle)
         return 0;
     }
     flock((int)fd, LOCK_UN);
+    errno = 0;
+    return 1;
+}
+
+int CloseHandle(void *handle)
+{
+    long fd = (long)handle - 1;
+    if (fd < 0)
+    {
+        return 0;
+    }
     close((int)fd);
     errno = 0;
     return 1;

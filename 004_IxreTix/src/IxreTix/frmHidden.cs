@@ -265,12 +265,14 @@ namespace Shuriken
             frmSettings dlg = new frmSettings();
             // Modal; the tray menu is blocked until the dialog closes.
             dlg.ShowDialog();
+            dlg.Dispose();
         }
 
         private void menuItem5_Click(object sender, EventArgs e)
         {
             frmAbout dlg = new frmAbout();
             dlg.ShowDialog();
+            dlg.Dispose();
         }
     }
 }

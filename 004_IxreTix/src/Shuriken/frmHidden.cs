@@ -234,12 +234,14 @@ namespace Shuriken
             
             frmSettings frmSettings = new frmSettings();
             frmSettings.ShowDialog();
+            frmSettings.Dispose();
             
         }
         private void menuItem5_Click(object sender, System.EventArgs e)
         {
             frmAbout frmAbout = new frmAbout();
             frmAbout.ShowDialog();
+            frmAbout.Dispose();
         }
         #endregion
 

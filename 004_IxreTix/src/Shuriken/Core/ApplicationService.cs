@@ -59,12 +59,14 @@ namespace Shuriken.Core
         {
             frmAbout frmAbout = new frmAbout();
             frmAbout.ShowDialog();
+            frmAbout.Dispose();
         }
 
         private void ShowSettings(string param)
         {
             frmSettings frmSettings = new frmSettings();
             frmSettings.ShowDialog();
+            frmSettings.Dispose();
         }
 
         /// <summary>

@@ -25,6 +25,9 @@ namespace Shuriken.Core.Utils
         [DllImport("kernel32.dll", EntryPoint = "SetLastError", SetLastError = false)]
         static extern void SetLastError(uint dwErrCode);
 
+        [DllImport("kernel32.dll", SetLastError = true)]
+        static extern bool CloseHandle(IntPtr hObject);
+
         /// <summary>
         /// The last error is cleared first so a stale value is not read. If the named mutex already
         /// exists, CreateMutex opens it and reports ERROR_ALREADY_EXISTS.
@@ -49,6 +52,7 @@ namespace Shuriken.Core.Utils
                 SetLastError(0);
 
                 bool unrequired = ReleaseMutex(m_hMutex);
+                CloseHandle(m_hMutex);
                 m_hMutex = IntPtr.Zero;
                 m_LastWin32Error = Marshal.GetLastWin32Error();
 

@@ -104,7 +104,14 @@ namespace Shuriken.Core.Store
 				return;
 			}
 
-			object retrieved = this.m_ResourceManager.GetObject(subjectIconFilename);
+			object retrieved = null;
+			try
+			{
+				retrieved = this.m_ResourceManager.GetObject(subjectIconFilename);
+			}
+			catch (MissingManifestResourceException)
+			{
+			}
 			if (retrieved == null)
 			{
 				qnSubject.Icon = defaultIconFilename;

@@ -28,7 +28,7 @@ namespace Shuriken.Core.Store
 		{
 			List<ISubject> QNSubjects = new List<ISubject>();
 			// Every call builds new wrappers, but the actions are registered only on the first
-			// pass, so later refreshes do not register them twice.
+			// pass that has items, so later refreshes do not register them twice.
 			foreach (ISubject subject in this.scan.Items)
 			{
 				QNStoreItem qnSubject = new QNStoreItem(subject);
@@ -38,7 +38,7 @@ namespace Shuriken.Core.Store
 					qnSubject.RegisterActions();
 				}
 			}
-			registered = true;
+			registered |= QNSubjects.Count > 0;
 			return QNSubjects;
 		}
 

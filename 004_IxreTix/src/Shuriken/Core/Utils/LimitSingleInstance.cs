@@ -19,6 +19,9 @@ namespace Shuriken.Core.Utils
 
         [DllImport("kernel32.dll")]
         static extern void SetLastError(UInt32 dwErrCode);
+
+        [DllImport("kernel32.dll", SetLastError = true)]
+        static extern bool CloseHandle(IntPtr hObject);
         #endregion
 
         #region Constants
@@ -52,6 +55,7 @@ namespace Shuriken.Core.Utils
             {
                 SetLastError((uint)0);
                 ReleaseMutex(m_hMutex);
+                CloseHandle(m_hMutex);
                 m_hMutex = IntPtr.Zero;
                 m_LastWin32Error = Marshal.GetLastWin32Error();
             }

@@ -15,7 +15,7 @@ namespace Shuriken.Core.Utils
         /// misplace every later field.
         /// </summary>
         public IntPtr hIcon;
-        public IntPtr iIcon;
+        public int iIcon;
         public uint dwAttributes;
         /// <summary>
         /// Fixed buffer of 260 characters, the Windows MAX_PATH length; longer display names are

@@ -68,7 +68,7 @@ namespace Shuriken.Core.UI.Controls
         {
             // When only a modifier key is pressed, the value is not kept, so the shortcut is never
             // a bare Ctrl, Alt, Shift or Win key.
-            if (key.KeyCode != Keys.Menu && key.KeyCode != Keys.LWin &&
+            if (key.KeyCode != Keys.Menu && key.KeyCode != Keys.LWin && key.KeyCode != Keys.RWin &&
                 key.KeyCode != Keys.ControlKey && key.KeyCode != Keys.Alt &&
                 key.KeyCode != Keys.ShiftKey && key.KeyCode != Keys.Apps)
             {

@@ -26,8 +26,9 @@ namespace Shuriken.Core.UI.StandardUI
                 ImageStore.DrawImage(e.Graphics, e.Bounds.X + 15, e.Bounds.Y + 4, itemData.Icon);
 
                 // Text starts after a 15px margin, the 32px icon and a 2px gap, at x+49.
-                e.Graphics.DrawString(itemData.Name, boldFont, new SolidBrush(Color.Black), e.Bounds.X + 15 + 32 + 2, e.Bounds.Y + 8);
-                e.Graphics.DrawString(itemData.Description, Font, new SolidBrush(Color.Gray), e.Bounds.X + 15 + 32 + 2, e.Bounds.Y + 8 + boldFont.SizeInPoints + 4);
+                e.Graphics.DrawString(itemData.Name, boldFont, Brushes.Black, e.Bounds.X + 15 + 32 + 2, e.Bounds.Y + 8);
+                e.Graphics.DrawString(itemData.Description, Font, Brushes.Gray, e.Bounds.X + 15 + 32 + 2, e.Bounds.Y + 8 + boldFont.SizeInPoints + 4);
+                boldFont.Dispose();
 
             }
         }

@@ -36,6 +36,7 @@ namespace Shuriken.Core.UI.Controls
         {
             if (key.KeyCode != Keys.Menu
                 && key.KeyCode != Keys.LWin
+                && key.KeyCode != Keys.RWin
                 && key.KeyCode != Keys.ControlKey
                 && key.KeyCode != Keys.Alt
                 && key.KeyCode != Keys.ShiftKey
