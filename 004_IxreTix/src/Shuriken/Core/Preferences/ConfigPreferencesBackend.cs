@@ -75,7 +75,9 @@ namespace Shuriken.Core.Preferences
                 // Each set writes the whole file right away, so values persist without a separate
                 // save step. A value the backend refused leaves the file as it is.
                 if (retVal)
+                {
                     backend.Save(ConfigurationFileName);
+                }
             }
             catch (Exception exp)
             {

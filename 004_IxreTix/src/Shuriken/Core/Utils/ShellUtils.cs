@@ -110,15 +110,19 @@ namespace Shuriken.Core.Utils
         }
         public static System.Drawing.Icon LoadImageForFile(string path)
         {
+            IntPtr imageHandle;
             SHFILEINFO info = new SHFILEINFO();
-            // A zero result means the lookup failed, and null is returned.
-            if (Win32.SHGetFileInfo(path, 0, ref info,
+            imageHandle = Win32.SHGetFileInfo(path, 0, ref info,
                 (uint)Marshal.SizeOf(info),
-                0x100u) == IntPtr.Zero)
+                0x100u);
+
+            // A zero result means the lookup failed, and null is returned.
+            if (imageHandle == IntPtr.Zero)
             {
                 return null;
             }
 
+            // The copy owns its own handle, so the shell's handle is freed here.
             System.Drawing.Icon icon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(info.hIcon).Clone();
             Win32.DestroyIcon(info.hIcon);
             return icon;
