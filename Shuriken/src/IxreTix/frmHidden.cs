@@ -24,11 +24,11 @@ namespace Shuriken
         private NotifyIcon notifyIcon1;
         private IContainer components;
         private ContextMenu contextMenu1;
-        private MenuItem menuItem1;
-        private MenuItem menuItem3;
-        private MenuItem menuItem2;
-        private MenuItem menuItem4;
-        private MenuItem menuItem5;
+        private MenuItem menuItemExit;
+        private MenuItem menuItemCheckForUpdate;
+        private MenuItem menuItemSeparator;
+        private MenuItem menuItemSettings;
+        private MenuItem menuItemAbout;
 
         public frmHidden()
         {
@@ -54,11 +54,11 @@ namespace Shuriken
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmHidden));
             this.notifyIcon1 = new System.Windows.Forms.NotifyIcon(this.components);
             this.contextMenu1 = new System.Windows.Forms.ContextMenu();
-            this.menuItem5 = new System.Windows.Forms.MenuItem();
-            this.menuItem4 = new System.Windows.Forms.MenuItem();
-            this.menuItem3 = new System.Windows.Forms.MenuItem();
-            this.menuItem2 = new System.Windows.Forms.MenuItem();
-            this.menuItem1 = new System.Windows.Forms.MenuItem();
+            this.menuItemAbout = new System.Windows.Forms.MenuItem();
+            this.menuItemSettings = new System.Windows.Forms.MenuItem();
+            this.menuItemCheckForUpdate = new System.Windows.Forms.MenuItem();
+            this.menuItemSeparator = new System.Windows.Forms.MenuItem();
+            this.menuItemExit = new System.Windows.Forms.MenuItem();
             this.SuspendLayout();
             // 
             // notifyIcon1
@@ -72,40 +72,40 @@ namespace Shuriken
             // contextMenu1
             // 
             this.contextMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem5,
-            this.menuItem4,
-            this.menuItem3,
-            this.menuItem2,
-            this.menuItem1});
+            this.menuItemAbout,
+            this.menuItemSettings,
+            this.menuItemCheckForUpdate,
+            this.menuItemSeparator,
+            this.menuItemExit});
             // 
-            // menuItem5
+            // menuItemAbout
             // 
-            this.menuItem5.Index = 0;
-            this.menuItem5.Text = "About";
-            this.menuItem5.Click += new System.EventHandler(this.menuItem5_Click);
+            this.menuItemAbout.Index = 0;
+            this.menuItemAbout.Text = "About";
+            this.menuItemAbout.Click += new System.EventHandler(this.menuItemAbout_Click);
             // 
-            // menuItem4
+            // menuItemSettings
             // 
-            this.menuItem4.Index = 1;
-            this.menuItem4.Text = "Settings";
-            this.menuItem4.Click += new System.EventHandler(this.menuItem4_Click);
+            this.menuItemSettings.Index = 1;
+            this.menuItemSettings.Text = "Settings";
+            this.menuItemSettings.Click += new System.EventHandler(this.menuItemSettings_Click);
             // 
-            // menuItem3
+            // menuItemCheckForUpdate
             // 
-            this.menuItem3.Index = 2;
-            this.menuItem3.Text = "Check for Update";
-            this.menuItem3.Click += new System.EventHandler(this.menuItem3_Click);
+            this.menuItemCheckForUpdate.Index = 2;
+            this.menuItemCheckForUpdate.Text = "Check for Update";
+            this.menuItemCheckForUpdate.Click += new System.EventHandler(this.menuItemCheckForUpdate_Click);
             // 
-            // menuItem2
+            // menuItemSeparator
             // 
-            this.menuItem2.Index = 3;
-            this.menuItem2.Text = "-";
+            this.menuItemSeparator.Index = 3;
+            this.menuItemSeparator.Text = "-";
             // 
-            // menuItem1
+            // menuItemExit
             // 
-            this.menuItem1.Index = 4;
-            this.menuItem1.Text = "E&xit";
-            this.menuItem1.Click += new System.EventHandler(this.menuItem1_Click);
+            this.menuItemExit.Index = 4;
+            this.menuItemExit.Text = "E&xit";
+            this.menuItemExit.Click += new System.EventHandler(this.menuItemExit_Click);
             // 
             // frmHidden
             // 
@@ -226,7 +226,7 @@ namespace Shuriken
             }
         }
 
-        private void menuItem1_Click(object sender, EventArgs e)
+        private void menuItemExit_Click(object sender, EventArgs e)
         {
             this.QuitApplication();
         }
@@ -241,7 +241,7 @@ namespace Shuriken
             Process.GetCurrentProcess().Kill();
         }
 
-        private void menuItem3_Click(object sender, EventArgs e)
+        private void menuItemCheckForUpdate_Click(object sender, EventArgs e)
         {
             if (Deployment.CheckApplicationUpdate())
             {
@@ -260,7 +260,7 @@ namespace Shuriken
             }
         }
 
-        private void menuItem4_Click(object sender, EventArgs e)
+        private void menuItemSettings_Click(object sender, EventArgs e)
         {
             frmSettings dlg = new frmSettings();
             // Modal; the tray menu is blocked until the dialog closes.
@@ -268,7 +268,7 @@ namespace Shuriken
             dlg.Dispose();
         }
 
-        private void menuItem5_Click(object sender, EventArgs e)
+        private void menuItemAbout_Click(object sender, EventArgs e)
         {
             frmAbout dlg = new frmAbout();
             dlg.ShowDialog();

@@ -26,10 +26,10 @@ namespace Shuriken
         private System.ComponentModel.IContainer components;
         private static frmHidden m_ourselves = null;
         private System.Windows.Forms.ContextMenu contextMenu1;
-        private System.Windows.Forms.MenuItem menuItem1;
-        private System.Windows.Forms.MenuItem menuItem2;
-        private System.Windows.Forms.MenuItem menuItem4;
-        private System.Windows.Forms.MenuItem menuItem5;
+        private System.Windows.Forms.MenuItem menuItemExit;
+        private System.Windows.Forms.MenuItem menuItemSeparator;
+        private System.Windows.Forms.MenuItem menuItemSettings;
+        private System.Windows.Forms.MenuItem menuItemAbout;
         
         #endregion
 
@@ -53,10 +53,10 @@ namespace Shuriken
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmHidden));
             this.notifyIcon1 = new System.Windows.Forms.NotifyIcon(this.components);
             this.contextMenu1 = new System.Windows.Forms.ContextMenu();
-            this.menuItem5 = new System.Windows.Forms.MenuItem();
-            this.menuItem4 = new System.Windows.Forms.MenuItem();
-            this.menuItem2 = new System.Windows.Forms.MenuItem();
-            this.menuItem1 = new System.Windows.Forms.MenuItem();
+            this.menuItemAbout = new System.Windows.Forms.MenuItem();
+            this.menuItemSettings = new System.Windows.Forms.MenuItem();
+            this.menuItemSeparator = new System.Windows.Forms.MenuItem();
+            this.menuItemExit = new System.Windows.Forms.MenuItem();
             this.SuspendLayout();
             // 
             // notifyIcon1
@@ -70,33 +70,33 @@ namespace Shuriken
             // contextMenu1
             // 
             this.contextMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem5,
-            this.menuItem4,
-            this.menuItem2,
-            this.menuItem1});
+            this.menuItemAbout,
+            this.menuItemSettings,
+            this.menuItemSeparator,
+            this.menuItemExit});
             // 
-            // menuItem5
+            // menuItemAbout
             // 
-            this.menuItem5.Index = 0;
-            this.menuItem5.Text = "About";
-            this.menuItem5.Click += new System.EventHandler(this.menuItem5_Click);
+            this.menuItemAbout.Index = 0;
+            this.menuItemAbout.Text = "About";
+            this.menuItemAbout.Click += new System.EventHandler(this.menuItemAbout_Click);
             // 
-            // menuItem4
+            // menuItemSettings
             // 
-            this.menuItem4.Index = 1;
-            this.menuItem4.Text = "Settings";
-            this.menuItem4.Click += new System.EventHandler(this.menuItem4_Click);
+            this.menuItemSettings.Index = 1;
+            this.menuItemSettings.Text = "Settings";
+            this.menuItemSettings.Click += new System.EventHandler(this.menuItemSettings_Click);
             // 
-            // menuItem2
+            // menuItemSeparator
             // 
-            this.menuItem2.Index = 2;
-            this.menuItem2.Text = "-";
+            this.menuItemSeparator.Index = 2;
+            this.menuItemSeparator.Text = "-";
             // 
-            // menuItem1
+            // menuItemExit
             // 
-            this.menuItem1.Index = 3;
-            this.menuItem1.Text = "E&xit";
-            this.menuItem1.Click += new System.EventHandler(this.menuItem1_Click);
+            this.menuItemExit.Index = 3;
+            this.menuItemExit.Text = "E&xit";
+            this.menuItemExit.Click += new System.EventHandler(this.menuItemExit_Click);
             // 
             // frmHidden
             // 
@@ -201,7 +201,7 @@ namespace Shuriken
                 UIManager.GetDefaultInstance().ShowHideAction(ShowHideReason.NotifyIcon);
             }
         }
-        private void menuItem1_Click(object sender, EventArgs e)
+        private void menuItemExit_Click(object sender, EventArgs e)
         {
             QuitApplication();
         }
@@ -214,7 +214,7 @@ namespace Shuriken
             // Kill ends the process at once, so no later cleanup runs.
             System.Diagnostics.Process.GetCurrentProcess().Kill();
         }
-        private void menuItem3_Click(object sender, System.EventArgs e)
+        private void menuItemCheckForUpdate_Click(object sender, System.EventArgs e)
         {
             if (Shuriken.Utils.Deployment.CheckApplicationUpdate())
             {
@@ -229,7 +229,7 @@ namespace Shuriken
                 MessageBox.Show("No new version available!", "Checking for application update", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
-        private void menuItem4_Click(object sender, System.EventArgs e)
+        private void menuItemSettings_Click(object sender, System.EventArgs e)
         {
             
             frmSettings frmSettings = new frmSettings();
@@ -237,7 +237,7 @@ namespace Shuriken
             frmSettings.Dispose();
             
         }
-        private void menuItem5_Click(object sender, System.EventArgs e)
+        private void menuItemAbout_Click(object sender, System.EventArgs e)
         {
             frmAbout frmAbout = new frmAbout();
             frmAbout.ShowDialog();

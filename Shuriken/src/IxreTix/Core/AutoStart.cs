@@ -78,10 +78,10 @@ namespace Shuriken.Core
             {
                 if (rk != null)
                 {
-                    object retVal1 = rk.GetValue(productName);
+                    object existingValue = rk.GetValue(productName);
                     // DeleteValue throws on an absent name, hence the check. Disabling when never
                     // enabled returns true.
-                    if (retVal1 != null)
+                    if (existingValue != null)
                     {
                         rk.DeleteValue(productName);
 

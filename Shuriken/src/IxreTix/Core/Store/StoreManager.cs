@@ -153,21 +153,21 @@ namespace Shuriken.Core.Store
 
             foreach (ISearchable item in resultList)
             {
-                MutableIndexSet mList = new MutableIndexSet();
+                MutableIndexSet hitMask = new MutableIndexSet();
 
-                double dePriority = rankProvider.CalculateRank(item.Name, searchTerm, mList);
+                double rank = rankProvider.CalculateRank(item.Name, searchTerm, hitMask);
 
                 // A rank of zero means no match, and such items are dropped from the narrowed
                 // list.
-                if (dePriority == 0)
+                if (rank == 0)
                 {
                     continue;
                 }
 
                 // Rank and hit mask are written onto the shared item object, so they replace the
                 // values from the previous search.
-                item.Rank = dePriority;
-                item.HitMask = mList;
+                item.Rank = rank;
+                item.HitMask = hitMask;
 
                 searchWithinList.Add(item);
             }

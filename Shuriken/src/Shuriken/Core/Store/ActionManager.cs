@@ -122,7 +122,7 @@ namespace Shuriken.Core.Store
             return m_typeRegistry.ContainsKey(type);
         }
 
-        bool IsActionRegistRationDone(Type type)
+        bool IsActionRegistrationDone(Type type)
         {
             bool isRegistrationDone;
 
@@ -161,7 +161,7 @@ namespace Shuriken.Core.Store
 
 			
             // An abstract type (BaseStoreItem) has no instance to register its actions.
-            if (!IsActionRegistRationDone(type) && !type.IsAbstract)
+            if (!IsActionRegistrationDone(type) && !type.IsAbstract)
 			// if it is not registered yet, do all below; otherwise, exit and do nothing
             {
 

@@ -11,8 +11,8 @@ namespace Shuriken.Core.Store
 
         public void SortDisplayItemList()
         {
-            DisplayItemComparer q = new DisplayItemComparer();
-            this.Sort(q);
+            DisplayItemComparer comparer = new DisplayItemComparer();
+            this.Sort(comparer);
         }
     }
 

@@ -78,11 +78,11 @@ namespace Shuriken.Core.Utils
             string execPath = ApplicationEnvironment.ExecutablePath;
 
             bool success = true;
-            const bool showError = true;
+            const bool writableRegKey = true;
 
             // The second argument asks for the key to be opened writable; a read-only handle would
             // make SetValue throw.
-            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(m_AutoStartRegistryKey, showError))
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(m_AutoStartRegistryKey, writableRegKey))
             {
 
                 // A null key means the Run key could not be opened, which is reported as failure
@@ -109,9 +109,9 @@ namespace Shuriken.Core.Utils
             string execPath = ApplicationEnvironment.ExecutablePath;
 
             bool success = true;
-            const bool showError = true;
+            const bool writableRegKey = true;
 
-            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(m_AutoStartRegistryKey, showError))
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(m_AutoStartRegistryKey, writableRegKey))
             {
 
                 if (key != null)

@@ -45,16 +45,16 @@ namespace Shuriken.Core.Store.Scanners
         /// <summary>
         /// Maps display name to system image list index; on duplicate names the first entry wins.
         /// </summary>
-        private Dictionary<string, int> BuidImageList()
+        private Dictionary<string, int> BuildImageList()
         {
             ShellManager shell = ShellManager.Instance;
             List<ShellItem> items = shell.GetShellItemsList(CSIDL.CSIDL_CONTROLS, false);
             Dictionary<string, int> imagedir = new Dictionary<string, int>();
-            foreach (ShellItem shitem in items)
+            foreach (ShellItem shellItem in items)
             {
-                if (!imagedir.ContainsKey(shitem.DisplayName))
+                if (!imagedir.ContainsKey(shellItem.DisplayName))
                 {
-                    imagedir.Add(shitem.DisplayName, shitem.IconIndex);
+                    imagedir.Add(shellItem.DisplayName, shellItem.IconIndex);
                 }
             }
             return imagedir;
@@ -80,10 +80,10 @@ namespace Shuriken.Core.Store.Scanners
         {
             List<FolderItem2> itemlist = Scan();
 
-            Dictionary<String, int> mapping = BuidImageList();
+            Dictionary<String, int> mapping = BuildImageList();
 
             int i = 0;
-            // Cleared only after both shell scans finish, so a throw in Scan or BuidImageList
+            // Cleared only after both shell scans finish, so a throw in Scan or BuildImageList
             // leaves the previous items in place.
             this.itemlist.Clear();
             while (i < itemlist.Count)

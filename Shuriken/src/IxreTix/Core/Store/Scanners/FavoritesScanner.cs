@@ -56,7 +56,7 @@ namespace Shuriken.Core.Store.Scanners
         /// Maps each favourites path to its shell icon index. Where both folders yield the same
         /// path, the per-user entry wins because it is added first.
         /// </summary>
-        private Dictionary<string, int> BuidImageList()
+        private Dictionary<string, int> BuildImageList()
         {
             ShellManager shellManager = ShellManager.Instance;
 
@@ -88,7 +88,7 @@ namespace Shuriken.Core.Store.Scanners
             // The scan must run before the icon map is built. Files that have no entry in the map
             // are skipped and never listed.
             List<string> lstFavoriteItems = this.scanner.Scan();
-            Dictionary<string, int> dicFavWithImageIdx = BuidImageList();
+            Dictionary<string, int> dicFavWithImageIdx = BuildImageList();
             int ImageIdx = -1;
             
             foreach (string item in lstFavoriteItems)

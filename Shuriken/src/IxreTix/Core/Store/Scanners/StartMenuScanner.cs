@@ -72,7 +72,7 @@ namespace Shuriken.Core.Store.Scanners
         /// Maps each shell item path to its system image list index. When a path appears twice, the
         /// first entry wins, so the user's Start Menu takes precedence over the common one.
         /// </summary>
-        private Dictionary<string, int> BuidImageList()
+        private Dictionary<string, int> BuildImageList()
         {
             ShellManager shellManager = ShellManager.Instance;
             List<ShellItem> shellItems = shellManager.GetShellItemsList(ShellAPI.CSIDL.CSIDL_STARTMENU, true);
@@ -149,7 +149,7 @@ namespace Shuriken.Core.Store.Scanners
             List<string> itemList = scanner.Scan();
             
             // Scan all system file for icons
-            Dictionary<string, int> shellImageStoreList = this.BuidImageList();
+            Dictionary<string, int> shellImageStoreList = this.BuildImageList();
 
             int Index = -1;
             ISubject subject;

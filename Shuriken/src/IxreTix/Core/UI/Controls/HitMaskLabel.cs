@@ -116,13 +116,13 @@ namespace Shuriken.Core.UI.Controls
         /// <returns>false if enter key is pressed</returns>
         public override bool PreProcessMessage(ref Message msg)
         {
-            bool flag = base.PreProcessMessage(ref msg);
+            bool returnValue = base.PreProcessMessage(ref msg);
             // Message 0x100 is WM_KEYDOWN and 13 is Enter. Returning false lets the Enter key pass
             // on without raising a link click.
             if (msg.Msg == 0x100 && (int)msg.WParam == 13)
                 return false;
             else
-                return flag;
+                return returnValue;
         }
     }
 }

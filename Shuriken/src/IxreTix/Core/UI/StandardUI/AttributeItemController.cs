@@ -41,11 +41,11 @@ namespace Shuriken.Core.UI.StandardUI
         {
             get
             {
-                return m_TextPanel.TextContet;
+                return m_TextPanel.TextContent;
             }
             set
             {
-                m_TextPanel.TextContet = value;
+                m_TextPanel.TextContent = value;
             }
         }
 
@@ -146,7 +146,7 @@ namespace Shuriken.Core.UI.StandardUI
 
         public string DisplayText
         {
-            get { return m_TextPanel.TextContet; }
+            get { return m_TextPanel.TextContent; }
         }
 
         /// <summary>

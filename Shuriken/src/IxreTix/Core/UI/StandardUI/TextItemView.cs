@@ -29,7 +29,7 @@ namespace Shuriken.Core.UI.StandardUI
 
         #region Properties
 
-        public string TextContet
+        public string TextContent
         {
             get
             {

@@ -20,7 +20,7 @@ namespace Shuriken.Core.UI.StandardUI
         internal const int ACTIONSLOT_INDEX = 1;
         internal const int ATTRIBUTESLOT_INDEX = 2;
 
-        private bool m_IgnoreListSelctionChanges = false;
+        private bool m_IgnoreListSelectionChanges = false;
                 
         private int m_DetailsSelectionIndex = 0;
         private Size m_StandardClientSize;
@@ -173,14 +173,14 @@ namespace Shuriken.Core.UI.StandardUI
         /// </summary>
         internal void DetailsSelectIndexChanged(int DetailsIndex)
         {
-            if (!this.m_IgnoreListSelctionChanges)
+            if (!this.m_IgnoreListSelectionChanges)
             {
                 if (IsItemListVisible())
                 {
-                    m_IgnoreListSelctionChanges = true;
+                    m_IgnoreListSelectionChanges = true;
                     m_DetailsSelectionIndex = DetailsIndex;
                     ((BaseItemController)m_DisplaySlots[m_CurrentDisplaySlot]).SelectedItemIndex = m_DetailsSelectionIndex;
-                    m_IgnoreListSelctionChanges = false;
+                    m_IgnoreListSelectionChanges = false;
                 }
             }
         }
@@ -251,10 +251,10 @@ namespace Shuriken.Core.UI.StandardUI
                     {
                         // Opening the list and setting its selection would otherwise feed back
                         // into DetailsSelectIndexChanged.
-                        m_IgnoreListSelctionChanges = true;
+                        m_IgnoreListSelectionChanges = true;
                         PrepareItemList(DisplaySlot);
                         SelectItemOnItemList(DisplaySlot.SelectedItemIndex);
-                        m_IgnoreListSelctionChanges = false;
+                        m_IgnoreListSelectionChanges = false;
                         return true;
                     }
                     else
@@ -281,14 +281,14 @@ namespace Shuriken.Core.UI.StandardUI
                     {
                         if (!this.IsItemListVisible())
                         {
-                            m_IgnoreListSelctionChanges = true;
+                            m_IgnoreListSelectionChanges = true;
                             PrepareItemList(DisplaySlot);
                             //ATTENTION : Going up on the item details element should move the selection upwards.
                             //ATTENTION : For easy access which is the most distant one that one is more than halfreached.
                             DisplaySlot.SelectedItemIndex = Math.Min(DisplaySlot.SelectedItemIndex - 1, m_DetailsSelectionIndex);
                             //ugly but works, if the item is scrolled and is the first one, then it stays as it is. except for the first one, where it scrolls to top.
                             SelectItemOnItemList(DisplaySlot.SelectedItemIndex);
-                            m_IgnoreListSelctionChanges = false;
+                            m_IgnoreListSelectionChanges = false;
                             return true;
                         }
                         else
@@ -321,14 +321,14 @@ namespace Shuriken.Core.UI.StandardUI
                     {
                         if (!this.IsItemListVisible())
                         {
-                            m_IgnoreListSelctionChanges = true;
+                            m_IgnoreListSelectionChanges = true;
                             PrepareItemList(DisplaySlot);
                             // The slot moves down by one, but to at least the index last chosen in
                             // the list, and at most to the last item. For example, with the slot at 1
                             // and the last list choice at 4, the new index is 4.
                             DisplaySlot.SelectedItemIndex = Math.Min(Math.Max(DisplaySlot.SelectedItemIndex + 1, m_DetailsSelectionIndex), DisplaySlot.DisplayItems.Count - 1);
                             SelectItemOnItemList(DisplaySlot.SelectedItemIndex);
-                            m_IgnoreListSelctionChanges = false;
+                            m_IgnoreListSelectionChanges = false;
                             return true;
                         }
                         else

@@ -51,18 +51,18 @@ namespace Shuriken.Core.Store.Scanners
         /// Maps each favorite path to its system image list icon index; on duplicate paths the
         /// first one seen is kept.
         /// </summary>
-        private Dictionary<string, int> BuidImageList()
+        private Dictionary<string, int> BuildImageList()
         {
             ShellManager manager = ShellManager.Instance;
             List<ShellItem> imageSource = manager.GetShellItemsList(ShellAPI.CSIDL.CSIDL_FAVORITES, true);
             imageSource.AddRange(manager.GetShellItemsList(ShellAPI.CSIDL.CSIDL_COMMON_FAVORITES, true));
             Dictionary<string, int> shellImageList = new Dictionary<string, int>();
 
-            foreach (ShellItem spair in imageSource)
+            foreach (ShellItem shellItem in imageSource)
             {
-                if (shellImageList.ContainsKey(spair.Path) == false)
+                if (shellImageList.ContainsKey(shellItem.Path) == false)
                 {
-                    shellImageList.Add(spair.Path, spair.IconIndex);
+                    shellImageList.Add(shellItem.Path, shellItem.IconIndex);
                 }
             }
             return shellImageList;
@@ -80,7 +80,7 @@ namespace Shuriken.Core.Store.Scanners
             // Rebuilds the list from scratch, so items from deleted favorites disappear.
             itemlist.Clear();
             List<string> filelist = scanner.Scan();
-            Dictionary<string, int> shellImageList = BuidImageList();
+            Dictionary<string, int> shellImageList = BuildImageList();
             int shellImageIndex = -1;
 
             foreach (string item in filelist)

@@ -62,7 +62,7 @@ namespace Shuriken.Core.Store.Scanners
         /// Maps each shell item path to its system image list index across both Start Menus. When a
         /// path appears twice, the first entry wins, which is the per-user one.
         /// </summary>
-        Dictionary<string, int> BuidImageList()
+        Dictionary<string, int> BuildImageList()
         {
             var shellManager = ShellManager.Instance;
 
@@ -126,7 +126,7 @@ namespace Shuriken.Core.Store.Scanners
         {
             itemlist.Clear();
             List<string> list = scanner.Scan();
-            Dictionary<string, int> dict = BuidImageList();
+            Dictionary<string, int> dict = BuildImageList();
             int ShellImageIndex = -1;
 
             foreach (string link in list)

@@ -45,11 +45,11 @@ namespace Shuriken.Core.UI.StandardUI
         {
             get
             {
-                return m_TextPanel.TextContet;
+                return m_TextPanel.TextContent;
             }
             set
             {
-                m_TextPanel.TextContet = value;
+                m_TextPanel.TextContent = value;
             }
         }
 
@@ -159,7 +159,7 @@ namespace Shuriken.Core.UI.StandardUI
 
         public string DisplayText
         {
-            get { return m_TextPanel.TextContet; }
+            get { return m_TextPanel.TextContent; }
         }
 
 
