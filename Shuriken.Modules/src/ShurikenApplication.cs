@@ -23,7 +23,7 @@ namespace Shuriken.Modules
 		{
 			// Runtime-type check: any class implementing ITextSubject passes, including
 			// subclasses. A null subject throws here rather than returning false.
-			if (typeof(ITextSubject).IsAssignableFrom(((object)subject).GetType()))
+			if (typeof(ITextSubject).IsAssignableFrom(subject.GetType()))
 				return true;
 			else
 				return false;

@@ -139,8 +139,7 @@ namespace Shuriken
 
         protected override void WndProc(ref Message m)
         {
-            int code = m.Msg;
-            switch (code)
+            switch (m.Msg)
             {
                 // Hotkey messages are consumed here and not passed on to base.WndProc.
                 case WM_HOTKEY:
@@ -155,8 +154,6 @@ namespace Shuriken
         {
             // WParam holds the id the hotkey was registered with. Only id 1 triggers an action.
             int id = (int)m.WParam;
-            int fsModifiers = (int)m.LParam;
-            int hotKey = (int)m.LParam;
 
             switch (id)
             {
@@ -176,11 +173,7 @@ namespace Shuriken
         }
         private void frmHidden_Load(object sender, EventArgs e)
         {
-            DateTime startTime = DateTime.Now;
-            
-            StoreManager manager = StoreManager.GetDefaultInstance();
-
-            TimeSpan ts = DateTime.Now.Subtract(startTime);
+            StoreManager.GetDefaultInstance();
 
             // Load Defaults...
             Hotkey.RegisterHotkeyAtStartup();

@@ -162,8 +162,8 @@ namespace Shuriken
                 ListViewItem item = listViewStore.Items[selectedindex];
                 // Flips the pending state of the single selected row and its Status text; nothing
                 // is applied until Save.
-                bool status = ((bool)listViewStore.Items[selectedindex].Tag == true) ? false : true;
-                item.Tag = status ? true : false;
+                bool status = !(bool)listViewStore.Items[selectedindex].Tag;
+                item.Tag = status;
                 item.SubItems[2].Text = status ? "Enabled" : "Disabled";
             }
         }

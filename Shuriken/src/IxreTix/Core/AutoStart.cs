@@ -70,7 +70,6 @@ namespace Shuriken.Core
         bool DisableXCOPYAutoStart()
         {
             string productName = ApplicationEnvironment.ProductNameShort;
-            string productPath = ApplicationEnvironment.ExecutablePath;
             bool writableRegKey = true;
             bool retVal = true;
 

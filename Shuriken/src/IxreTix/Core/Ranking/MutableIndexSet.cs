@@ -87,9 +87,7 @@ namespace Shuriken.Core.Ranking
             // Starting at -3 keeps the first value from counting as consecutive, even for index 0.
             int lastValue = -3;
 
-            int[] collUnknown = GetValueArray();
-
-            foreach (int number in collUnknown)
+            foreach (int number in GetValueArray())
             {
                 if (beginning == -1)
                 {

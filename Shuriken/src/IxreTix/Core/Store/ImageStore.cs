@@ -124,7 +124,7 @@ namespace Shuriken.Core.Store
             // nothing is drawn.
             string[] keyComps = key.Split('.');
             Debug.Assert(keyComps.Length == 3, "ImageStore::DrawImage received an invalid key!");
-            Debug.Assert((String) keyComps[0] == "index", "ImageStore::DrawImage received an invalid key!");
+            Debug.Assert(keyComps[0] == "index", "ImageStore::DrawImage received an invalid key!");
 
             int index = 0;
             bool result = false;

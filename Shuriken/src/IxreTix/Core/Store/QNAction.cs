@@ -96,7 +96,7 @@ namespace Shuriken.Core.Store
         {
             get
             {
-                return ((IObject)m_Action).Name;
+                return m_Action.Name;
             }
         }
 
@@ -104,7 +104,7 @@ namespace Shuriken.Core.Store
         {
             get
             {
-                return ((IObject)m_Action).Description;
+                return m_Action.Description;
             }
         }
 
@@ -113,17 +113,17 @@ namespace Shuriken.Core.Store
             get
             {
                 // Falls back to the shared action image when the wrapped action has no icon.
-                if (String.IsNullOrEmpty(((IObject)m_Action).Icon))
+                if (String.IsNullOrEmpty(m_Action.Icon))
                 {
                     return DEFAULT_IMAGE;
                 }
                 else
-                    return ((IObject)m_Action).Icon;
+                    return m_Action.Icon;
             }
 
             set
             {
-                ((IObject)m_Action).Icon = value;
+                m_Action.Icon = value;
             }
         }
 

@@ -50,8 +50,7 @@ namespace Shuriken.Core.Store
             {
                 // Invoked with no arguments, so the constructor picked must be parameterless or
                 // Invoke throws.
-                Object subject_instance = subject_constructors[0].Invoke(new Object[] { });
-                Shuriken.Base.ISubject subject = (Shuriken.Base.ISubject)subject_instance;
+                Shuriken.Base.ISubject subject = (Shuriken.Base.ISubject)subject_constructors[0].Invoke(new Object[] { });
                 QNStoreItem store_item = new QNStoreItem(subject);
 
                 // The item is added to the store before its actions are registered.

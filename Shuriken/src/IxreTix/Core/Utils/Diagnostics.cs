@@ -60,8 +60,7 @@ namespace Shuriken.Core.Utils
             builder.Append("\r\n");
             builder.Append("Stack Trace: \r\n");
             builder.Append(excp.StackTrace);
-            string formatted = FixStackTraceString(builder.ToString());
-            return formatted;
+            return FixStackTraceString(builder.ToString());
         }
 
         /// <summary>

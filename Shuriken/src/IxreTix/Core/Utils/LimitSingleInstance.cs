@@ -51,7 +51,7 @@ namespace Shuriken.Core.Utils
                 // Clear previous last error 
                 SetLastError(0);
 
-                bool unrequired = ReleaseMutex(m_hMutex);
+                ReleaseMutex(m_hMutex);
                 CloseHandle(m_hMutex);
                 m_hMutex = IntPtr.Zero;
                 m_LastWin32Error = Marshal.GetLastWin32Error();

@@ -25,12 +25,10 @@ namespace Shuriken.Core.Preferences
         /// </summary>
         public string MakeKeyPath(string key)
         {
-            string retval = string.Format("{0}.{1}.{2}",
-                                            config_root,
-                                            preferenceName,
-                                            key);
-
-            return retval;
+            return string.Format("{0}.{1}.{2}",
+                                 config_root,
+                                 preferenceName,
+                                 key);
         }
 
         /// <summary>
@@ -48,9 +46,8 @@ namespace Shuriken.Core.Preferences
                 CheckIfBackendLoaded();
                 retVal = backend.TryGet<T>(keyPath, out value);
             }
-            catch (Exception exp)
+            catch (Exception)
             {
-                string msg = exp.Message;
                 retVal = false;
             }
 
@@ -64,13 +61,11 @@ namespace Shuriken.Core.Preferences
 
             string keyPath = MakeKeyPath(key);
 
-            string  keypath = MakeKeyPath(key);
-
             try
             {
                 CheckIfBackendLoaded();
 
-                retVal = this.backend.TrySet<T>(keypath, value);
+                retVal = this.backend.TrySet<T>(keyPath, value);
 
                 // Each set writes the whole file right away, so values persist without a separate
                 // save step. A value the backend refused leaves the file as it is.
@@ -79,9 +74,8 @@ namespace Shuriken.Core.Preferences
                     backend.Save(ConfigurationFileName);
                 }
             }
-            catch (Exception exp)
+            catch (Exception)
             {
-                string msg = exp.Message;
                 retVal = false;
             }
 
@@ -109,9 +103,7 @@ namespace Shuriken.Core.Preferences
         {
             get
             {
-
-                string path = ApplicationEnvironment.LocalApplicationDataDirectory + @"\props.xml";
-                return path;
+                return ApplicationEnvironment.LocalApplicationDataDirectory + @"\props.xml";
             }
         }
     }

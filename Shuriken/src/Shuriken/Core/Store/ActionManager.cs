@@ -173,10 +173,7 @@ namespace Shuriken.Core.Store
                 // The type needs a public parameterless constructor. The instance exists only to
                 // run its registration methods.
                 ConstructorInfo constructor = type.GetConstructor(Type.EmptyTypes);
-                object[] paramsDefaultConstructor = new object[] { };
-                object obj = constructor.Invoke(paramsDefaultConstructor);
-					
-                IStoreItem storeItem = (IStoreItem)obj;
+                IStoreItem storeItem = (IStoreItem)constructor.Invoke(new object[] { });
 				
                 storeItem.RegisterParentActions();
                 storeItem.RegisterActions();
@@ -238,8 +235,7 @@ namespace Shuriken.Core.Store
 
             if (m_actionList.ContainsKey(typeOfSubject))
             {
-                List<IAction> tmpActionList = m_actionList[typeOfSubject];
-                actionList.AddRange(tmpActionList);
+                actionList.AddRange(m_actionList[typeOfSubject]);
 				// adds list of actions to the current list...
             }
 

@@ -52,8 +52,7 @@ namespace Shuriken.Core.Store
 			// constructor needs parameters makes Invoke throw.
 			if (ctors.Length > 0)
 			{
-				object res = ctors[0].Invoke(new object[] { });
-				IAction action = (IAction)res;
+				IAction action = (IAction)ctors[0].Invoke(new object[] { });
 				QNAction qnact = new QNAction(action);
 
 				PluginActionManager.DefaultInstance.AddAction(qnact);
@@ -65,8 +64,7 @@ namespace Shuriken.Core.Store
 			ConstructorInfo[] ctors = scanner_type.GetConstructors();
 			if (ctors.Length > 0)
 			{
-				object res = ctors[0].Invoke(new object[] { });
-				IScanner scanner = (IScanner)res;
+				IScanner scanner = (IScanner)ctors[0].Invoke(new object[] { });
 				QNStore store = new QNStore("Plugin", scanner.Name, true, new QNScanner(scanner));
 				// The store is filled before being added, so it never shows up in the store list
 				// empty.
@@ -80,8 +78,7 @@ namespace Shuriken.Core.Store
 			ConstructorInfo[] ctors = subject_type.GetConstructors();
 			if (ctors.Length > 0)
 			{
-				object res = ctors[0].Invoke(new object[] { });
-				ISubject subject = (ISubject)res;
+				ISubject subject = (ISubject)ctors[0].Invoke(new object[] { });
 				QNStoreItem qnSubject = new QNStoreItem(subject);
 				// The icon is resolved before the subject is added, so the store never holds the
 				// plugin's raw resource name.

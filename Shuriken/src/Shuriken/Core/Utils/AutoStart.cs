@@ -106,7 +106,6 @@ namespace Shuriken.Core.Utils
         private bool DisableXCOPYAutoStart()
         {
             string startupKey = ApplicationEnvironment.ProductNameShort;
-            string execPath = ApplicationEnvironment.ExecutablePath;
 
             bool success = true;
             const bool writableRegKey = true;

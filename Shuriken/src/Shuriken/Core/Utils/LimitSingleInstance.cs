@@ -38,7 +38,7 @@ namespace Shuriken.Core.Utils
         {
             // Clears the thread's last error first, so a stale ERROR_ALREADY_EXISTS cannot be read
             // after the call.
-            SetLastError((uint)0);
+            SetLastError(0);
             // CreateMutex returns a handle even when the named mutex already exists. Only the last
             // error, 183, tells that case apart from a new mutex.
             m_hMutex = CreateMutex(IntPtr.Zero, true, MutexName);
@@ -53,7 +53,7 @@ namespace Shuriken.Core.Utils
         {
             if (m_hMutex != IntPtr.Zero)
             {
-                SetLastError((uint)0);
+                SetLastError(0);
                 ReleaseMutex(m_hMutex);
                 CloseHandle(m_hMutex);
                 m_hMutex = IntPtr.Zero;

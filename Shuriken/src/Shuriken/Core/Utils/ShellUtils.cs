@@ -31,7 +31,7 @@ namespace Shuriken.Core.Utils
         static ShellUtils()
         {
             shell = new Shell32.ShellClass();
-            desktopFolder = shell.NameSpace((object)(int)Shell32.ShellSpecialFolderConstants.ssfDESKTOP);
+            desktopFolder = shell.NameSpace((int)Shell32.ShellSpecialFolderConstants.ssfDESKTOP);
 
             folderStartMenu = GetSpecialFolder(ShellFolderSpecialConstants.ssfSTARTMENU);
             folderCommonStartMenu = GetSpecialFolder(
@@ -190,8 +190,7 @@ namespace Shuriken.Core.Utils
         }
         public static Shell32.FolderItem GetFolderItemFromFile(string fileName)
         {
-            Shell32.FolderItem folderItem = desktopFolder.ParseName(fileName);
-            return folderItem;
+            return desktopFolder.ParseName(fileName);
         }
     }
 }

@@ -91,7 +91,7 @@ namespace Shuriken.Core.Store.Scanners
                 try
                 {
                     FolderItem2 folder = itemlist[i];
-                    ControlPanelItem item = new ControlPanelItem((FolderItem)folder);
+                    ControlPanelItem item = new ControlPanelItem(folder);
                     
                     // Items with no matching icon name are left out of the list.
                     if (mapping.ContainsKey(item.Name))

@@ -60,14 +60,10 @@ namespace Shuriken.Core.UI.StandardUI
 
         internal void SwitchToTextEntry()
         {
-            IStoreItem oldItem = (IStoreItem)SelectedDisplayItem;
             if(! m_IsTextEntry)
             {
                 m_IsTextEntry = true;
                 TextItem item = new TextItem(SearchKey);
-                if (oldItem != null)
-                {
-                }
                 SortedDisplayItemList textItems = new SortedDisplayItemList();
                 textItems.Add(item);
                 UpdateDisplaySlot(SearchKey, 0, textItems);
