@@ -37,9 +37,9 @@ namespace Shuriken.Core.Store
             {
                 m_ImageList = new SWF.ImageList();
                 m_ImageList.ColorDepth = SWF.ColorDepth.Depth32Bit;
-                // Fixed at 32 by 32, which matches the default draw size. Added images are scaled
+                // Fixed at the default draw size, 32 by 32. Added images are scaled
                 // to this size.
-                m_ImageList.ImageSize = new Size(32, 32);
+                m_ImageList.ImageSize = new Size(DefaultImageWidth, DefaultImageHeight);
 
                 m_ImageList.TransparentColor = Color.Transparent;
             }

@@ -26,7 +26,7 @@ namespace Shuriken.Core.Store
             {
                 m_ImageList = new ImageList();
                 m_ImageList.ColorDepth = ColorDepth.Depth32Bit;
-                m_ImageList.ImageSize = new Size(32, 32);
+                m_ImageList.ImageSize = new Size(DefaultImageWidth, DefaultImageHeight);
                 m_ImageList.TransparentColor = Color.Transparent;
             }
 

@@ -77,7 +77,7 @@ namespace Shuriken.Core.Utils
             SHFILEINFO info = new SHFILEINFO();
             imageHandle = Win32.SHGetFileInfo(path, 0, ref info, 
                 (uint)Marshal.SizeOf(info),
-                0x100u);
+                Win32.SHGFI_ICON);
             
             // A zero result means the lookup failed, and null is returned.
             if (imageHandle == IntPtr.Zero)
@@ -96,7 +96,7 @@ namespace Shuriken.Core.Utils
             SHFILEINFO info = new SHFILEINFO();
             imageHandle = Win32.SHGetFileInfo(path, 0, ref info,
                 (uint)Marshal.SizeOf(info),
-                0x100u);
+                Win32.SHGFI_ICON);
 
             if (imageHandle == IntPtr.Zero)
             {
@@ -114,7 +114,7 @@ namespace Shuriken.Core.Utils
             SHFILEINFO info = new SHFILEINFO();
             imageHandle = Win32.SHGetFileInfo(path, 0, ref info,
                 (uint)Marshal.SizeOf(info),
-                0x100u);
+                Win32.SHGFI_ICON);
 
             // A zero result means the lookup failed, and null is returned.
             if (imageHandle == IntPtr.Zero)

@@ -117,9 +117,9 @@ namespace Shuriken.Core.UI.Controls
         public override bool PreProcessMessage(ref Message msg)
         {
             bool returnValue = base.PreProcessMessage(ref msg);
-            // Message 0x100 is WM_KEYDOWN and 13 is Enter. Returning false lets the Enter key pass
-            // on without raising a link click.
-            if (msg.Msg == 0x100 && (int)msg.WParam == 13)
+            // Message 0x100 is WM_KEYDOWN. Returning false lets the Enter key pass on without
+            // raising a link click.
+            if (msg.Msg == 0x100 && (int)msg.WParam == (int)Keys.Enter)
                 return false;
             else
                 return returnValue;

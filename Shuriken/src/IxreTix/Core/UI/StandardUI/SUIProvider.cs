@@ -167,7 +167,7 @@ namespace Shuriken.Core.UI.StandardUI
             if (!subjectController.SelectedSlot)
             {
                 // Slot 0 is taken to be the subject slot.
-                m_MainForm.ActivateUISlot(0);
+                m_MainForm.ActivateUISlot(frmMain.SUBJECTSLOT_INDEX);
             }
 
             subjectController.SwitchToTextEntry();

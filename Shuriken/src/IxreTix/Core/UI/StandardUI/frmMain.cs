@@ -70,7 +70,7 @@ namespace Shuriken.Core.UI.StandardUI
             m_DisplaySlots.Add(ctrlAttribute);
             
             ctrlSubject.SelectedSlot = true;
-            m_CurrentDisplaySlot = 0;
+            m_CurrentDisplaySlot = SUBJECTSLOT_INDEX;
 
             // The panel's size at startup is stored as the base that ExpandUIBy and
             // ShrinkUIToOriginal work from.
@@ -210,7 +210,7 @@ namespace Shuriken.Core.UI.StandardUI
             }
             else
             {
-                ActivateUISlot(0);
+                ActivateUISlot(SUBJECTSLOT_INDEX);
             }
         }
 

@@ -135,7 +135,7 @@ namespace Shuriken.Core.UI.Controls
                 // decided, so the key is not kept by the label.
                 if (msg.Msg == 0x100)
                 {
-                    if ((int)msg.WParam == 13)
+                    if ((int)msg.WParam == (int)Keys.Enter)
                     {
                         return false;
                     }

@@ -145,7 +145,7 @@ namespace Shuriken.Core.UI.StandardUI
             // is not already selected.
             if (!sic.SelectedSlot)
             {
-                m_MainForm.ActivateUISlot(0);
+                m_MainForm.ActivateUISlot(frmMain.SUBJECTSLOT_INDEX);
             }
             if (enabled)
             {
