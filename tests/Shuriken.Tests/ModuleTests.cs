@@ -18,7 +18,7 @@ using Xunit;
 namespace Shuriken.Tests
 {
     /// <summary>
-    /// The internal module, the plug-ins, the application commands and the log (jobs 8 to 12).
+    /// The internal module, the plug-ins, the application commands and the log.
     /// </summary>
     [Collection("Program")]
     public class ModuleTests

@@ -11,7 +11,7 @@ using Xunit;
 namespace Shuriken.Tests
 {
     /// <summary>
-    /// Search, actions on items and text entry (jobs 3, 4 and 5).
+    /// Search, actions on items and text entry.
     /// </summary>
     [Collection("Program")]
     public class SearchTests

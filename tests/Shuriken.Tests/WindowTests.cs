@@ -16,7 +16,7 @@ using Xunit;
 namespace Shuriken.Tests
 {
     /// <summary>
-    /// Global hotkey, tray icon, About and Settings (jobs 2, 6 and 7).
+    /// Global hotkey, tray icon, About and Settings.
     /// </summary>
     [Collection("Program")]
     public class WindowTests
