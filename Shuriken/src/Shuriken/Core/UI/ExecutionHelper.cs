@@ -14,21 +14,19 @@ namespace Shuriken.Core.UI
         /// </summary>
         public static void Execute(List<IUIDisplaySlot> slots)
         {
-            List<IUIDisplaySlot> _slots = slots;
+            System.Diagnostics.Trace.Assert(slots != null, "ExecutionHelper.Execute received a null object!");
+            System.Diagnostics.Trace.Assert(slots.Count >= 2, "ExecutionHelper.Execute received an empty list!");
+            System.Diagnostics.Trace.Assert(slots[0].SelectedDisplayItem != null, "ExecutionHelper.Execute received a list with null subject element!");
+            System.Diagnostics.Trace.Assert(slots[1].SelectedDisplayItem != null, "ExecutionHelper.Execute received a list with null actionelement!");
 
-            System.Diagnostics.Trace.Assert(_slots != null, "ExecutionHelper.Execute received a null object!");
-            System.Diagnostics.Trace.Assert(_slots.Count >= 2, "ExecutionHelper.Execute received an empty list!");
-            System.Diagnostics.Trace.Assert(_slots[0].SelectedDisplayItem != null, "ExecutionHelper.Execute received a list with null subject element!");
-            System.Diagnostics.Trace.Assert(_slots[1].SelectedDisplayItem != null, "ExecutionHelper.Execute received a list with null actionelement!");
-
-            ISubject subject = (ISubject)_slots[0].SelectedDisplayItem;
-            IAction action = (IAction)_slots[1].SelectedDisplayItem;
+            ISubject subject = (ISubject)slots[0].SelectedDisplayItem;
+            IAction action = (IAction)slots[1].SelectedDisplayItem;
 
             // Slot 2 is read only for attributed actions, so the list then needs at least three
             // slots.
             if (action.IsAttributed)
             {
-                action.ActionAttribute = _slots[2].DisplayText;
+                action.ActionAttribute = slots[2].DisplayText;
             }
 
             //Notify the ranker that the selected item got a hit!

@@ -153,8 +153,8 @@ namespace Shuriken.Core.Utils
             {
                 if (fItem.IsLink)
                 {
-                    Shell32.ShellLinkObject obj = (Shell32.ShellLinkObject)fItem.GetLink;
-                    actualPath = obj.Path;
+                    Shell32.ShellLinkObject link = (Shell32.ShellLinkObject)fItem.GetLink;
+                    actualPath = link.Path;
                 }
             }
             catch (Exception)
