@@ -63,7 +63,7 @@ namespace Shuriken
             // The global hotkey is released while the dialog is open, so that pressing it here
             // reaches the editor box. Save, Cancel and the close box call AcquireHotkeyAgain or
             // RegisterFormHotkey to take it back.
-            Hotkey.ReleaseHotkeyTemporarly();
+            Hotkey.ReleaseHotkeyTemporarily();
             checkAutoStart.Checked = ApplicationEnvironment.Preferences.AutoStart;
         }
 

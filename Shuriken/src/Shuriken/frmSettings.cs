@@ -61,7 +61,7 @@ namespace Shuriken
             hotkeyEditor1.Shortcut = ApplicationEnvironment.Preferences.HotKey;
             // Releases the global hotkey while the dialog is open; Save, Cancel and the close box
             // acquire it again.
-            Hotkey.ReleaseHotkeyTemporarly();
+            Hotkey.ReleaseHotkeyTemporarily();
             checkAutoStart.Checked = ApplicationEnvironment.Preferences.AutoStart;
         }
 

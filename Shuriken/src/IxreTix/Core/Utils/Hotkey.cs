@@ -160,7 +160,7 @@ namespace Shuriken.Core.Utils
         /// hotkeys at runtime.
         /// </summary>
         /// <returns>The result of releasing Hotkey</returns>
-        public static Boolean ReleaseHotkeyTemporarly()
+        public static Boolean ReleaseHotkeyTemporarily()
         {
             // Release the hotkey and return immediately!
             return Hotkey.UnregisterFormHotkey();

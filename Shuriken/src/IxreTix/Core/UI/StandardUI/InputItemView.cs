@@ -47,15 +47,15 @@ namespace Shuriken.Core.UI.StandardUI
         /// <summary>
         /// Zero and negative counts both show "No Items"; 1 gives "1 Item"; 5 gives "5 Items".
         /// </summary>
-        private void UpdateItemCount(int m_ItemCount)
+        private void UpdateItemCount(int itemCount)
         {
-            if (m_ItemCount <= 0)
+            if (itemCount <= 0)
                 lblNumberItem.Text = "No Items";
-            else if (m_ItemCount == 1)
+            else if (itemCount == 1)
                 lblNumberItem.Text = "1 Item";
             else
-                lblNumberItem.Text = m_ItemCount + " Items";
-        } // End private void UpdateItemCount(Int32 m_ItemCount)
+                lblNumberItem.Text = itemCount + " Items";
+        } // End private void UpdateItemCount(Int32 itemCount)
 
         bool m_ControlSelected = false;
 
@@ -72,9 +72,9 @@ namespace Shuriken.Core.UI.StandardUI
             } // End Set
         } // End Property ControlSelected
 
-        private void ControlSelectedChanged(bool m_ControlSelected)
+        private void ControlSelectedChanged(bool controlSelected)
         {
-            if (m_ControlSelected)
+            if (controlSelected)
             {
                 this.detailsPanel.GradientHighColor = System.Drawing.Color.Linen;
                 this.detailsPanel.GradientLowColor = System.Drawing.Color.Orange;
@@ -88,7 +88,7 @@ namespace Shuriken.Core.UI.StandardUI
                 this.detailsPanel.BorderColor = new Ascend.BorderColor(System.Drawing.Color.Gray);
 
             }
-        } // End private void ControlSelectedChanged(bool m_ControlSelected)
+        } // End private void ControlSelectedChanged(bool controlSelected)
 
         /// <summary>
         /// The parent form must be registered and the item must not be null, or the asserts fire.

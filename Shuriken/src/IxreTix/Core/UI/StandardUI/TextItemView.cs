@@ -62,9 +62,9 @@ namespace Shuriken.Core.UI.StandardUI
 
         #endregion Properties
 
-        private void ControlSelectedChanged(bool m_ControlSelected)
+        private void ControlSelectedChanged(bool controlSelected)
         {
-            if (m_ControlSelected)
+            if (controlSelected)
             {
                 this.detailsPanel.GradientHighColor = System.Drawing.Color.Linen;
                 this.detailsPanel.GradientLowColor = System.Drawing.Color.Orange;
